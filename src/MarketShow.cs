@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MarketShow : MonoBehaviour {
+
+    
+	public MarketShow()
+	{
+
+	}
+
+	public void OnClick()
+	{
+
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public class MenuOptions : MonoBehaviour
+{
+     public dfControl con; 
+    public MenuOptions()
+    {
+
+    }
+    public int ShowChat
+    {
+        get
+        {
+            return (con.IsVisible) ? 1 : 0;
+        }
+        set
+        {
+            PlayerPrefs.SetInt("Chat", value);
+            con.IsVisible = (value == 1) ? true : false;
+            if (value == 1)
+            {
+                ServerControl vsControl = FindObjectOfType(typeof(ServerControl)) as ServerControl;
+                vsControl.ShowChat();
+            }
+            else
+            {
+
+            }
+        }
+    }
+
+    void Start()
+    {
+        Show();
+    }
+
+
+    void OnEnable()
+    {
+        if (PlayerPrefs.HasKey("Chat"))
+        {
+            ShowChat = PlayerPrefs.GetInt("Chat");
+        }
+        else
+        {
+            PlayerPrefs.SetInt("Chat", ShowChat);
+        }
+    }
+
+    public void ChatActivated(object sender, System.EventArgs args)
+    {
+        ShowChat = ((DemoListField)sender).SelectedIndex;
+    }
+
+    public void Show()
+    {
+        ShowChat = 1;
+    }
+
+    public void Hide()
+    {
+        ShowChat = 0;
+    }
+}

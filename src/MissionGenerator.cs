@@ -1,0 +1,202 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.IO;
+using MiniJSON;
+public class MissionGenerator  {
+	
+	public System.Collections.ArrayList misionObjectivGO;
+	//*********************************************************
+	/// <summary>
+	/// Mission- niska int od 1 do 11. 
+	/// </summary>
+	private int missionName = 1;
+	/// <summary>
+	/// Name of the mission start file.
+	/// </summary>
+	private string fileMissionStart = string.Empty;
+	/// <summary>
+	/// Dictionary of Mission start and end
+	/// </summary>
+	public Dictionary<string,int> missionStart = new Dictionary<string, int>();
+	/// <summary>
+	/// Initializes a new instance of the <see cref="MissionGenerator"/> class.
+	/// </summary>
+	/// <param name='nameOfMission'>
+    /// Name of the mission start file.
+	/// </param>
+	public MissionGenerator(int nameOfMission)
+	{
+		missionName = nameOfMission;
+		fileMissionStart = Application.dataPath + "/"+ "Start_"+missionName + ".txt";
+		
+	}
+	
+	//Loads mission.
+	public void LoadMission()
+	{
+		
+        fileMissionStart = Application.dataPath + "/"+ "Start_"+missionName + ".txt";
+	
+		GameObject first = null;
+		switch (missionName)
+		{
+			
+		case 1:
+			first = (GameObject)Resources.Load("Teren/teren I", typeof(GameObject));
+			break;
+		case 2:
+			first = (GameObject)Resources.Load("Teren/teren II", typeof(GameObject));
+			break;
+		case 3:
+			first = (GameObject)Resources.Load("Teren/teren III", typeof(GameObject));
+			break;
+		case 4:
+			first = (GameObject)Resources.Load("Teren/teren IV", typeof(GameObject));
+			break;
+		case 5:
+			first = (GameObject)Resources.Load("Teren/teren V", typeof(GameObject));
+			break;
+		case 6:
+			first = (GameObject)Resources.Load("Teren/teren VI", typeof(GameObject));
+			break;	
+		case 7:
+			first = (GameObject)Resources.Load("Teren/teren VII", typeof(GameObject));
+			break;
+		case 8:
+			first = (GameObject)Resources.Load("Teren/teren VIII", typeof(GameObject));
+			break;
+		case 9:
+			first = (GameObject)Resources.Load("Teren/teren IX", typeof(GameObject));
+			break;	
+		case 10:
+			first = (GameObject)Resources.Load("Teren/teren X", typeof(GameObject));
+			break;
+		case 11:
+			first = (GameObject)Resources.Load("Teren/teren 11", typeof(GameObject));
+			break;
+		default:
+			break;
+		}
+		
+		BreakStart(first);
+		Flush();
+	}
+	private void BreakStart(GameObject missionStartGO)
+	{
+		int childCount = missionStartGO.transform.childCount;
+	
+		 for (int index = 0; index <childCount; index++)
+		 {
+			 GameObject child = missionStartGO.transform.GetChild(index).gameObject;
+			 string keyz =Helpers.KeyCountry(Mathf.RoundToInt(child.transform.localPosition.x),Mathf.RoundToInt(child.transform.localPosition.y),Mathf.RoundToInt(child.transform.localPosition.z));
+			 if (!missionStart.ContainsKey(keyz))
+				 missionStart.Add(keyz,int.Parse(child.name));
+		}
+	}
+	public Dictionary<string,int> GetTerrain()
+	{
+		return missionStart;
+	}
+	/// <summary>
+	/// Load this instance.
+	/// </summary>
+	public void Load()
+	 {
+		 
+		StreamReader missionStartSR = null; 
+		string line = string.Empty;
+		
+		Debug.Log(string.Empty + fileMissionStart);
+		if (File.Exists(fileMissionStart))
+		{
+			missionStartSR = new StreamReader(fileMissionStart);
+			line = missionStartSR.ReadLine();
+			
+			Dictionary<string, object> dict = (Dictionary<string, object>)MiniJSON.Json.Deserialize(line);
+            missionStartSR.Close();
+
+			foreach (string missionKey in dict.Keys)
+			{
+				Dictionary<string,object> missionItem = (Dictionary<string,object>)dict[missionKey];
+				string key = string.Empty;
+            	int value = 0;
+				if (missionItem.ContainsKey("key"))
+					key = missionItem["key"].ToString();
+				if ( missionItem.ContainsKey("value"))
+					value = int.Parse(missionItem["value"].ToString());
+            
+				missionStart.Add(key, value);
+			}
+		}
+		}
+	
+	/// <summary>
+	/// Loads start file via resources directive instead of via file directly. Used also for web platform because only way to find data.
+	/// </summary>
+	public void LoadFromResources()
+	 {
+		 
+		fileMissionStart = "TerenData/Start_" +missionName ;
+		TextAsset missionStartTA = Resources.Load(fileMissionStart,
+                                          typeof(TextAsset)) as TextAsset; 
+		string line = string.Empty;
+		
+		if (missionStartTA != null)
+		{
+			line = missionStartTA.text;
+			
+		
+		
+		Dictionary<string, object> dict = (Dictionary<string, object>)MiniJSON.Json.Deserialize(line);
+		
+		foreach (string missionKey in dict.Keys)
+		{
+			
+			Dictionary<string,object> missionItem = (Dictionary<string,object>)dict[missionKey];
+			string key = string.Empty;
+            int value = 0;
+			if (missionItem.ContainsKey("key"))
+				key = missionItem["key"].ToString();
+			if ( missionItem.ContainsKey("value"))
+				value = int.Parse(missionItem["value"].ToString());
+			
+            missionStart.Add(key, value);
+		}
+		line = string.Empty;
+		missionStartTA = null;
+		}
+		Resources.UnloadUnusedAssets();
+
+	}
+	
+	public void Flush()
+	{	
+		if (missionStart != null)
+		{
+			StreamWriter missionStartSW = null; 
+			missionStartSW = File.CreateText(fileMissionStart); 
+			
+			if (missionStartSW == null)
+				Debug.LogWarning("Opening file for writing failed: " + missionName);   
+			Dictionary<string,object> dict = new Dictionary<string, object>();
+			Dictionary<string,object> dictItem = new Dictionary<string, object>();		
+			
+			int index =0;
+			foreach (KeyValuePair<string, int>  item in missionStart)
+		    { 
+				dictItem = new Dictionary<string, object>();
+				dictItem["key"] = item.Key;
+            	dictItem["value"] = item.Value.ToString();
+				dict.Add(index.ToString(),dictItem);
+				index++;
+			}
+
+			string line = MiniJSON.Json.Serialize(dict);
+			missionStartSW.WriteLine(line);
+			missionStartSW.Close();
+			
+		}
+	}
+			
+		
+	}
