@@ -13,7 +13,7 @@ public class ScrollerGuns : MonoBehaviour {
 
     dfPanel scrollerPanel;
     
-    public Coverflow cover;
+    public dfCoverflow cover;
     public dfLabel labelGunName;
 
 

@@ -1,0 +1,134 @@
+// The start's typed commands, one a line: click NAME, type NAME TEXT, drag NAME TARGET, tap X Y,
+// joystick X Y [ID], button NAME 0|1, gui LABEL, guitype FIELD TEXT, send OBJECT METHOD [ARGS],
+// wait SECONDS, show, scene, quit. A wait or a tap holds back the next command for its frames.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public class Commands
+{
+	readonly TextWriter output;
+	readonly Queue<Action> frames = new Queue<Action>();
+	int waitFrames;
+
+	public Commands(TextWriter output) { this.output = output; }
+
+	/// <summary>True when no wait or tap holds back the next command.</summary>
+	public bool Idle { get { return waitFrames == 0 && frames.Count == 0; } }
+
+	/// <summary>Called after each frame: counts down a wait, or runs a tap's next step.</summary>
+	public void FrameDone()
+	{
+		if (waitFrames > 0) waitFrames--;
+		else if (frames.Count > 0) frames.Dequeue()();
+	}
+
+	/// <summary>Carries out one command; false for quit.</summary>
+	public bool Execute(string line)
+	{
+		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		string rest = w.Length > 1 ? line.Trim().Substring(w[0].Length).Trim() : "";
+		switch (w[0])
+		{
+			case "click": Say(dfInputManager.Click(Control(rest)), "clicked " + rest); break;
+			case "type": Say(dfInputManager.Type(Control(w[1]), Tail(line, 2)), "typed into " + w[1]); break;
+			case "drag": Say(dfInputManager.Drag(Control(w[1]), Control(w[2])), "dragged " + w[1] + " to " + w[2]); break;
+			case "tap":
+				var at = new Vector2(Num(w[1]), Num(w[2]));
+				Input.SetMousePosition(at);
+				Input.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+				frames.Enqueue(() => Input.SetTouches(new Touch { position = at, phase = TouchPhase.Ended }));
+				frames.Enqueue(() => Input.SetTouches());
+				break;
+			case "joystick": dfTouchJoystick.SetJoystickPosition(w.Length > 3 ? w[3] : "LeftJoystick", new Vector2(Num(w[1]), Num(w[2]))); break;
+			case "button": Input.SetButton(w[1], w[2] == "1"); break;
+			case "gui": GUI.Press(rest); break;
+			case "guitype": GUI.Type(w[1], Tail(line, 2)); break;
+			case "send": Send(w[1], w[2], w.Skip(3).Select(Arg).ToArray()); break;
+			case "wait": waitFrames += Mathf.Max(1, Mathf.RoundToInt(Num(w[1]) / Time.deltaTime)); break;
+			case "show": Show(); break;
+			case "scene": Scene(); break;
+			case "quit": return false;
+			default: output.WriteLine("unknown command: " + w[0]); break;
+		}
+		return true;
+	}
+
+	/// <summary>Runs the commands, stepping frames for their waits, as the start program does.</summary>
+	public void Run(params string[] lines)
+	{
+		foreach (string line in lines)
+		{
+			Execute(line);
+			while (!Idle) { Host.Step(); FrameDone(); }
+		}
+	}
+
+	void Say(bool ok, string what) { output.WriteLine(ok ? what : "could not do: " + what); }
+
+	static string Tail(string line, int words)
+	{
+		string s = line.Trim();
+		for (int i = 0; i < words; i++)
+		{
+			int sp = s.IndexOf(' ');
+			s = sp < 0 ? "" : s.Substring(sp + 1).TrimStart();
+		}
+		return s;
+	}
+
+	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static object Arg(string s)
+	{
+		int i; float f; bool b;
+		if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+		if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+		if (bool.TryParse(s, out b)) return b;
+		return s;
+	}
+
+	/// <summary>The control with that object name, a visible one first.</summary>
+	public static dfControl Control(string name)
+	{
+		var all = Object.FindObjectsOfType<dfControl>().Where(c => c.name == name).ToList();
+		return all.FirstOrDefault(c => c.IsVisible) ?? all.FirstOrDefault();
+	}
+
+	void Send(string obj, string method, object[] args)
+	{
+		var go = GameObject.Find(obj) ?? Host.Objects.FirstOrDefault(g => g.name == obj);
+		if (go == null) { output.WriteLine("no object " + obj); return; }
+		bool any = false;
+		foreach (var c in go.GetComponents<Component>()) any |= Host.Call(c, method, args);
+		if (!any) output.WriteLine("no method " + method + " on " + obj);
+	}
+
+	void Show()
+	{
+		foreach (var c in Object.FindObjectsOfType<dfControl>().Where(c => c.IsVisible))
+		{
+			string text = c is dfLabel ? ((dfLabel)c).Text : c is dfButton ? ((dfButton)c).Text : c is dfTextbox ? ((dfTextbox)c).Text
+				: c is dfRichTextLabel ? ((dfRichTextLabel)c).Text : c is dfSlider ? ((dfSlider)c).Value.ToString(CultureInfo.InvariantCulture)
+				: c is dfProgressBar ? ((dfProgressBar)c).Value.ToString(CultureInfo.InvariantCulture) : null;
+			output.WriteLine("  " + c.name + " [" + c.GetType().Name + (c.IsEnabled ? "" : ", disabled") + "]" + (string.IsNullOrEmpty(text) ? "" : ": " + text));
+		}
+		foreach (var e in GUI.LastFrame)
+			output.WriteLine("  gui " + e.kind + ": " + e.text);
+	}
+
+	void Scene()
+	{
+		foreach (var go in Object.FindObjectsOfType<GameObject>().Where(g => g.GetComponent<dfControl>() == null))
+		{
+			var mf = go.GetComponent<MeshFilter>();
+			string mesh = mf != null && mf.mesh != null ? ", mesh " + mf.mesh.vertices.Length + " vertices " + mf.mesh.triangles.Length / 3 + " triangles" : "";
+			output.WriteLine("  " + go.name + " " + go.transform.position + mesh);
+		}
+	}
+}

@@ -1,0 +1,36 @@
+// The start: the host's part of the game. It registers the scenes and prefabs, loads level 0, runs
+// frames in real time and carries out the commands typed on standard input between frames.
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Scenes.Register(args.Contains("guimain"));
+		Application.LoadLevel(0);
+		var lines = new BlockingCollection<string>();
+		new Thread(() =>
+		{
+			string line;
+			while ((line = System.Console.ReadLine()) != null) lines.Add(line);
+			lines.CompleteAdding();
+		}) { IsBackground = true }.Start();
+		var commands = new Commands(System.Console.Out);
+		var clock = Stopwatch.StartNew();
+		for (long frame = 0; ; frame++)
+		{
+			string next;
+			while (commands.Idle && lines.TryTake(out next))
+				if (!commands.Execute(next)) return;
+			if (commands.Idle && lines.IsCompleted) return;
+			Host.Step();
+			commands.FrameDone();
+			int ahead = (int)((frame + 1) * Time.deltaTime * 1000 - clock.ElapsedMilliseconds);
+			if (ahead > 0) Thread.Sleep(ahead);
+		}
+	}
+}
