@@ -14,6 +14,8 @@ public class Commands
 	readonly TextWriter output;
 	readonly Queue<Action> frames = new Queue<Action>();
 	int waitFrames;
+	/// <summary>When set, Run paces its frames in real time, as the start program does (for play with another process).</summary>
+	public bool RealTime;
 
 	public Commands(TextWriter output) { this.output = output; }
 
@@ -65,7 +67,12 @@ public class Commands
 		foreach (string line in lines)
 		{
 			Execute(line);
-			while (!Idle) { Host.Step(); FrameDone(); }
+			while (!Idle)
+			{
+				Host.Step();
+				FrameDone();
+				if (RealTime) System.Threading.Thread.Sleep((int)(Time.deltaTime * 1000));
+			}
 		}
 	}
 
@@ -111,7 +118,7 @@ public class Commands
 
 	void Show()
 	{
-		foreach (var c in Object.FindObjectsOfType<dfControl>().Where(c => c.IsVisible))
+		foreach (var c in Object.FindObjectsOfType<dfControl>().Where(c => c.IsVisible && Seen(c)))
 		{
 			string text = c is dfLabel ? ((dfLabel)c).Text : c is dfButton ? ((dfButton)c).Text : c is dfTextbox ? ((dfTextbox)c).Text
 				: c is dfRichTextLabel ? ((dfRichTextLabel)c).Text : c is dfSlider ? ((dfSlider)c).Value.ToString(CultureInfo.InvariantCulture)
@@ -121,6 +128,9 @@ public class Commands
 		foreach (var e in GUI.LastFrame)
 			output.WriteLine("  gui " + e.kind + ": " + e.text);
 	}
+
+	/// <summary>False when the control or a parent is fully transparent (Opacity 0).</summary>
+	static bool Seen(dfControl c) { for (; c != null; c = c.Parent) if (c.Opacity <= 0) return false; return true; }
 
 	void Scene()
 	{

@@ -39,7 +39,7 @@ public static class Kit
 		return c;
 	}
 
-	public static dfEventBinding Bind(dfControl source, Component target, string method, string evt = "Click")
+	public static dfEventBinding Bind(Component source, Component target, string method, string evt = "Click")
 	{
 		var b = source.gameObject.AddComponent<dfEventBinding>();
 		b.DataSource = new dfComponentMemberInfo { Component = source, MemberName = evt };

@@ -404,7 +404,7 @@ public class GunDefinition {
 
     internal static List<string> AllActivateGunsName()
     {
-        return AllGuns.Where(g => g.Activate).Select(n => n.Name).ToList();
+        return AllGuns.Where(g => g.Activate).OrderBy( g => g.Name ).Select(n => n.Name).ToList();
     }
 	/* shop selector */
 

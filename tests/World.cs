@@ -41,6 +41,8 @@ public static class World
 			foreach (var f in fields) statics[f] = f.GetValue(null);
 		else
 			foreach (var p in statics) p.Key.SetValue(null, p.Value);
+		// Fresh objects too (GunDefinition.AllGuns' guns, Helpers' terrain), not only the references.
+		foreach (var t in statics.Keys.Select(f => f.DeclaringType).Distinct()) if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
 	}
 
 	public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
