@@ -1259,6 +1259,7 @@ public class GameManager : MonoBehaviour
 		pnlWarning.IsVisible = false;
 		if (!Constants.IS_GAME_FINISHED) {
 			Hud.SetActive (true);
+			pnlHud.IsVisible = true;
 		} else {
 			Hud.SetActive (false);
 		}
