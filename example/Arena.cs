@@ -17,7 +17,8 @@ public static class Arena
 		gm.decal8Materials = new[] { Mat("decal8") };
 
 		// The world, laid on the 20 x 20 floor of TerenData/Start_1 (cubes at height 0): terrain
-		// parent, spawns, sky, portals, death zone, footstep zones (the level's grounds), egg pool.
+		// parent, spawns, sky, portals, death zone, footstep zones (the level's grounds; level 1 loads no
+		// metal clip, so no WalkingSoundSpace, which falls back to metal on leaving), egg pool.
 		Kit.Obj("Teren", null, "Teren");
 		gm.redSpawns = Points("redSpawns", 3);
 		gm.blueSpawns = Points("blueSpawns", 16);
@@ -35,7 +36,7 @@ public static class Arena
 		for (int i = 1; i <= 11; i++)
 			Zone("Vrata" + i, new Vector3(1.7f * i, 1.5f, 19.5f), new Vector3(1, 2, 1)).AddComponent<PortalSplegg>();
 		Zone("DeathZone", new Vector3(10, -50, 10), new Vector3(400, 20, 400)).AddComponent<DeathCollider>();
-		Zone("trava", new Vector3(5, 2, 10), new Vector3(10, 2, 20)).AddComponent<WalkingSoundSpace>();
+		Zone("trava", new Vector3(5, 2, 10), new Vector3(10, 2, 20)).AddComponent<WalkingSoundTrigger>();
 		Zone("beton", new Vector3(15, 2, 10), new Vector3(10, 2, 20)).AddComponent<WalkingSoundTrigger>();
 		Zone("DontJump", new Vector3(0.5f, 1.5f, 0.5f), new Vector3(1, 2, 1)).AddComponent<DontJump>();
 		Zone("RotatePortal", new Vector3(19.5f, 1.5f, 0.5f), new Vector3(1, 2, 1)).AddComponent<RotatePortal>().whereToPlaces =
@@ -60,7 +61,8 @@ public static class Arena
 			(gm.bars[i] = bar.gameObject).SetActive(false);
 		}
 
-		// The HUD: the object GameManager.hud and its panel pnlHud, with StatDisplay and its chat.
+		// The HUD: the object GameManager.hud and its panel pnlHud, with StatDisplay and its chat (the
+		// chat box's submitted text goes to StatDisplay.SendMessageToEveryone).
 		var hud = gm.pnlHud = Kit.Ctl<dfPanel>("pnlHud", gui);
 		gm.hud = hud.gameObject;
 		var stat = hud.gameObject.AddComponent<StatDisplay>();
@@ -75,7 +77,8 @@ public static class Arena
 		gm.flash = Fade(Kit.Ctl<dfSprite>("sprtFlash", hud, null, false), "flash", 1, 0);
 		gm.lblTimer = Kit.Ctl<dfLabel>("lblTimer", hud, "Time: 10");
 		gm.lblSpleggersLeft = Kit.Ctl<dfLabel>("lblSpleggersLeft", hud, "", false);
-		gm.lblWhoJoined = Kit.Ctl<dfLabel>("lblWhoJoined", hud, "", false);
+		// Who joined or left shows on every panel, not only in the HUD, which is away until one plays.
+		gm.lblWhoJoined = Kit.Ctl<dfLabel>("lblWhoJoined", gui, "", false);
 		Fade(gm.lblWhoJoined, "WhoJoined", 1, 0);
 		gm.lblControls = Kit.Ctl<dfLabel>("lblControls", hud);
 		gm.lblItemName = Kit.Ctl<dfLabel>("lblItemName", hud, "");
@@ -87,6 +90,7 @@ public static class Arena
 		stat.textLabel = Kit.Ctl<dfRichTextLabel>("lblChat", chat, "");
 		var txtChat = Kit.Ctl<dfTextbox>("txtChat", chat);
 		txtChat.gameObject.AddComponent<TextBoxFocus>();
+		Kit.Bind(txtChat, stat, "SendMessageToEveryone", "TextSubmitted");
 		Kit.Ctl<dfButton>("btnSend", chat, "Send").gameObject.AddComponent<SendMessageToEveryone>().textBox = txtChat;
 		gm.pnlForAnimator = Kit.Ctl<dfPanel>("pnlForAnimator", hud);
 		gm.pnlForAudience = Kit.Ctl<dfPanel>("pnlForAudience", hud, null, false);
@@ -203,7 +207,9 @@ public static class Arena
 		shop.scrolerGuns = gm.acrollerGuns = scroller;
 		Button("btnNextGun", shopPanel, ">", scroller, "WeaponIndexPlus");
 		Button("btnPrevGun", shopPanel, "<", scroller, "WeaponIndexMinus");
-		Kit.Ctl<dfLabel>("lblGunInfo", shopPanel, "").gameObject.AddComponent<GunsItemInfo>().scroller = scroller.cover;
+		var gunInfo = Kit.Ctl<dfLabel>("lblGunInfo", shopPanel, "").gameObject.AddComponent<GunsItemInfo>();
+		gunInfo.scroller = scroller.cover;
+		Kit.Bind(shop, gunInfo, "Start", "WeaponActivated");
 		Button("btnCloseShop", shopPanel, "Close", gm, "ShopHide");
 
 		// The confirm dialog is see-through until its "Show" tween plays.
@@ -216,7 +222,15 @@ public static class Arena
 		var yes = Kit.Ctl<dfButton>("btnYes", confirmPanel, "Yes").gameObject.AddComponent<ModalDialogShop>();
 		yes.yes = true;
 		yes.confirm = confirm;
-		Kit.Ctl<dfButton>("btnNo", confirmPanel, "No").gameObject.AddComponent<ModalDialogShop>().confirm = confirm;
+		var no = Kit.Ctl<dfButton>("btnNo", confirmPanel, "No");
+		no.gameObject.AddComponent<ModalDialogShop>().confirm = confirm;
+		// Either answer fades the dialog out and gives the shop back.
+		var hide = Fade(confirmPanel, "Hide", 1, 0);
+		foreach (var answer in new[] { yes.GetComponent<dfButton>(), no })
+		{
+			Kit.Bind(answer, hide, "Play");
+			Kit.Bind(answer, shopPanel, "Enable");
+		}
 
 		// Templates the code clones: team rows, deathmatch rows and block-colour buttons.
 		var templates = Kit.Obj("Templates", gui.transform);

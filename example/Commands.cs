@@ -1,6 +1,7 @@
 // The start's typed commands, one a line: click NAME, type NAME TEXT, drag NAME TARGET, tap X Y,
-// joystick X Y [ID], button NAME 0|1, gui LABEL, guitype FIELD TEXT, send OBJECT METHOD [ARGS],
-// wait SECONDS, show, scene, quit. A wait or a tap holds back the next command for its frames.
+// joystick X Y [ID], button NAME 0|1, gui LABEL, guitype FIELD TEXT, send OBJECT METHOD [ARGS] (a name
+// with spaces in quotes), wait SECONDS, show, scene (objects, meshes, playing sounds), quit. A wait
+// or a tap holds back the next command for its frames.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -51,7 +52,11 @@ public class Commands
 			case "button": Input.SetButton(w[1], w[2] == "1"); break;
 			case "gui": GUI.Press(rest); break;
 			case "guitype": GUI.Type(w[1], Tail(line, 2)); break;
-			case "send": Send(w[1], w[2], w.Skip(3).Select(Arg).ToArray()); break;
+			case "send":
+				string obj = w[1], after = Tail(line, 2);
+				if (rest.StartsWith("\"")) { int q = rest.IndexOf('"', 1); obj = rest.Substring(1, q - 1); after = rest.Substring(q + 1); }
+				string[] sw = after.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				Send(obj, sw[0], sw.Skip(1).Select(Arg).ToArray()); break;
 			case "wait": waitFrames += Mathf.Max(1, Mathf.RoundToInt(Num(w[1]) / Time.deltaTime)); break;
 			case "show": Show(); break;
 			case "scene": Scene(); break;
@@ -138,7 +143,9 @@ public class Commands
 		{
 			var mf = go.GetComponent<MeshFilter>();
 			string mesh = mf != null && mf.mesh != null ? ", mesh " + mf.mesh.vertices.Length + " vertices " + mf.mesh.triangles.Length / 3 + " triangles" : "";
-			output.WriteLine("  " + go.name + " " + go.transform.position + mesh);
+			string sound = string.Concat(go.GetComponents<AudioSource>().Select(a => (a.isPlaying ? ", plays " + a.clip.name + " at " + a.volume.ToString(CultureInfo.InvariantCulture) : "")
+				+ (a.lastOneShot != null ? ", last one-shot " + a.lastOneShot.name : "")));
+			output.WriteLine("  " + go.name + " " + go.transform.position + mesh + sound);
 		}
 	}
 }

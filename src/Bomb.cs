@@ -2,8 +2,8 @@
  * Handles one bomb type in the shop, named after its GameObject and tied to the GunDefinition of
  * the same name. Awake restores the saved bomb count from PlayerPrefs and activates the bomb.
  * Start fills the price button and stat sliders, and a click passes the name to the first Shop in
- * the scene. onActivatedBomb, called with the bought definition, adds three bombs, refreshes the
- * widgets and shows the Info label.
+ * the scene. onActivatedBomb, called with the bought definition, adds three bombs, saves the
+ * count, refreshes the widgets and shows the Info label.
  */
 using UnityEngine; 
 using System.Linq; 
@@ -137,6 +137,7 @@ public class Bomb : MonoBehaviour {
 			gun.BulletsNow = totalBullets; 
 			gun.BulletsMax = 0; 
 		} 
+		PlayerPrefs.SetInt(this.BombName, totalBullets);
 
 		// setting gui label info 
 		cena.Text = gun.Cost + " pixel coins to buy 3 bombs "; 

@@ -60,6 +60,10 @@ public class BombPool : MonoBehaviour
 			g = (GameObject)Instantiate(bombPrefab, bombPos.position, bombPos.rotation);
 			bombs.Add(g);
 			g.transform.parent = transform;
+			GameObject tempEffect = (GameObject)Instantiate(breakEffectsPrefab, Vector3.zero, Quaternion.identity);
+			breakEffects.Add(tempEffect);
+			g.GetComponent<WeaponBehaviour>().SetEffects(tempEffect);
+			tempEffect.transform.parent = transform;
 		}
 		g.transform.position = bombPos.position;
 		g.transform.rotation = bombPos.rotation;

@@ -85,10 +85,7 @@ public class Creator
 				{
 					type = int.Parse(brojkaDict["value"].ToString());
 				}
-				if (!list.ContainsKey(vertexKey))
-				{
-					list.Add(vertexKey, type);
-				}
+				list[vertexKey] = type;
 			}
 
 

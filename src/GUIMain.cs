@@ -191,10 +191,10 @@ public class GUIMain : MonoBehaviour
 			if(roomDelayPassed)
 			{
 				//if there are any game rooms
-				if(MasterServer.PollHostList().Length != 0)
+				if(roomsOnPasswordWorld.Count != 0)
 				{
 					//if found any game rooms display a button foreach of them
-					HostData[] hosts = MasterServer.PollHostList();
+					ArrayList hosts = roomsOnPasswordWorld;
 					int counter =0;
 					
 					foreach(HostData host in hosts)

@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
 	public GameObject hud;
 	public GameObject pnlOptions;
 	public dfPanel pnlMenuOptions;
-	dfLabel player;
+	dfControl player;
    	
 	public bool isSinglePlayer;
 	public dfSprite sprtCross;
@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour
 			return myHealth; 
 		}
 		set { 
-			myHealth = Mathf.Max (0, Mathf.Min (myHealth, value));
+			myHealth = Mathf.Max (0, Mathf.Min (maxHealth, value));
 		}
 	}
 
@@ -1007,6 +1007,7 @@ public class GameManager : MonoBehaviour
 				dfP.Width = spnlRedTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
 					dfP.BackgroundColor = Color.yellow;
+					player = dfP;
 				}
 			} else if (onePlayer.playerTeam == 2) {
 				dfPanel dfP = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
@@ -1015,6 +1016,7 @@ public class GameManager : MonoBehaviour
 				dfP.Width = spnlBlueTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
 					dfP.BackgroundColor = Color.yellow;
+					player = dfP;
 				}
 			} else { //Team neutralna
 				dfPanel dfP = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
@@ -1023,6 +1025,7 @@ public class GameManager : MonoBehaviour
 				dfP.Width = spnlNeutralTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
 					dfP.BackgroundColor = Color.yellow;
+					player = dfP;
 				}
 			}
 		}
@@ -1237,17 +1240,17 @@ public class GameManager : MonoBehaviour
 	{
 		ClearDeathMatch ();
 		player = (dfLabel)spnlDeathMatch.AddPrefab (lblPNameDM);
-		player.Text = playerName;
+		((dfLabel)player).Text = playerName;
 		player.Width = spnlDeathMatch.Width - 15;
 		player.IsVisible = true;
 		if (playerName == PlayerPrefs.GetString ("playerName")) {
-			player.BackgroundColor = Color.yellow;
+			((dfLabel)player).BackgroundColor = Color.yellow;
 		}
 	}
  
 	private void ClearDeathMatch ()
 	{
-		if (player.Parent == spnlDeathMatch) {
+		if (player != null && player.Parent == spnlDeathMatch) {
 			spnlDeathMatch.RemoveControl (player);
 			Destroy (player.gameObject);
 		}

@@ -161,7 +161,7 @@ public class Gun : MonoBehaviour {
 	void OnClick()
 	{
 		if ( !string.IsNullOrEmpty ( this.GunName ) )
-			this.clickGun ( );
+			( FindObjectOfType ( typeof ( ConfirmDialogShop ) ) as ConfirmDialogShop ).Gun = this;
 	}
 
     public void clickGun()

@@ -80,8 +80,8 @@ public class HealthAndDamage : MonoBehaviour {
 			avatarSkin = PlayerPrefs.GetInt("AvatarSkin");
 			
 			// Any game object whose name matches, including this player's own copy, triggers the
-			// rename. Random.Range with float bounds gives a name such as "(523.77)", which is
-			// then saved for later sessions.
+			// rename. Random.Range with int bounds gives a whole number, so a name such as "(523)",
+			// which is then saved for later sessions.
 			foreach (GameObject playerObj in FindObjectsOfType(typeof(GameObject)))
         	{
 	  			if( playerName == playerObj.name){

@@ -7,6 +7,11 @@ public class MarketItem : MonoBehaviour {
 
     public string Name { get { return itemName; } set { itemName = SetName(value); } }
 
+    void OnClick()
+    {
+        (FindObjectOfType(typeof(ConfirmDialogMarket)) as ConfirmDialogMarket).Item = this;
+    }
+
 
         int isSkyBlock=2;
         private string SetName(string objectName)

@@ -20,7 +20,7 @@ public class RotatePortal : MonoBehaviour
 		if(other.tag == "Player")
 		{
 			if(Helpers.GetShooter() == other.gameObject)
-				other.gameObject.transform.position = whereToPlaces[Random.Range(0, whereToPlaces.Length - 1)].position;
+				other.gameObject.transform.position = whereToPlaces[Random.Range(0, whereToPlaces.Length)].position;
 		}
 	}
 }

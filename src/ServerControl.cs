@@ -476,7 +476,7 @@ public class ServerControl : MonoBehaviour
      if (Helpers.GetShooter() != null)
      {
         // Saves the local shooter's kill total before the scene holding it is unloaded.
-        PlayerPrefs.SetInt("playerAllKills", Helpers.GetShooter().GetComponent<HealthAndDamage>().myAllKills);
+        PlayerPrefs.SetInt("allPlayerKills", Helpers.GetShooter().GetComponent<HealthAndDamage>().myAllKills);
      }
     // Destroy is deferred to the end of the frame, so the cleanup and the level load below still
     // run.

@@ -29,9 +29,8 @@ public class SpleggGameManager : MonoBehaviour
 	private GameManager gameManager;
 
 	/// <summary>
-	/// Maps a cell key from Helpers.KeyCountry to the cube id placed there. Later adds check
-	/// ContainsKey, so only the first id for a key is kept. The server serializes this map for late
-	/// joiners.
+	/// Maps a cell key from Helpers.KeyCountry to the cell's latest cube id, 0 once removed. The
+	/// server serializes this map for late joiners.
 	/// </summary>
 	public Dictionary<string, int> changesTerein = new Dictionary<string, int> (); // playerphone tip, prvi  je x
 
@@ -166,8 +165,7 @@ public class SpleggGameManager : MonoBehaviour
 		Country country = Helpers.CreateCube (x, y, z, id);
 		string key = Helpers.KeyCountry (x, y, z);
 		
-		if(!changesTerein.ContainsKey(key))
-			changesTerein.Add(key, id);
+		changesTerein[key] = id;
 		
 		if (country != null && this.Creator != null) {
 			this.Creator.CreateMesh (country);
@@ -198,8 +196,8 @@ public class SpleggGameManager : MonoBehaviour
 		Country country = Helpers.DeleteCube (x, y, z);
 		string key = Helpers.KeyCountry (x, y, z);
 
-		// Removing the key means a deleted cell is not sent to late joiners as a change.
-		changesTerein.Remove (key);
+		// A removed cell is kept as 0, so late joiners remove it too.
+		changesTerein[key] = 0;
 		if (country != null && this.Creator != null) {
 			this.Creator.CreateMesh (country);
 		}
@@ -316,8 +314,7 @@ public class SpleggGameManager : MonoBehaviour
 		Debug.Log("kreira box preko mreze");
 		string key = Helpers.KeyCountry (x, y, z);
 		
-		if(!changesTerein.ContainsKey(key))
-			changesTerein.Add(key, id);
+		changesTerein[key] = id;
 		
 		Country country = Helpers.CreateCube (x, y, z, id);
 		if (country != null && this.Creator != null) {
@@ -333,16 +330,14 @@ public class SpleggGameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Applies a removal from another peer. A key not yet in changesTerein is recorded with id 0,
-	/// and an existing key keeps its id.
+	/// Applies a removal from another peer and records the cell with id 0.
 	/// </summary>
 	[RPC]
 	void DeleteBoxOverNet (int x, int y, int z)
 	{
 		string key = Helpers.KeyCountry (x, y, z);
 		
-		if(!changesTerein.ContainsKey(key))
-			changesTerein.Add(key, 0);
+		changesTerein[key] = 0;
 		
 		Country country = Helpers.DeleteCube (x, y, z);
 
@@ -366,7 +361,7 @@ public class SpleggGameManager : MonoBehaviour
 			int[] poz = Helpers.KeyToInInts (key);
 			Country country = Helpers.CreateCube (poz [0], poz [1], poz [2], createdWhileEntering [key]);
 
-			if (!lista.Contains (country)) {
+			if (country != null && !lista.Contains (country)) {
 				lista.Add (country);
 			}
 		}

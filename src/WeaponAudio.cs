@@ -32,6 +32,7 @@ public class WeaponAudio : MonoBehaviour
 		{
 			camAudio = Helpers.GetMainCameraGO().GetComponent<CameraAudio>();
 			audio.volume = camAudio.SoundEffects;
+			canIshoot = true;
 		}
 	}
 
@@ -93,8 +94,8 @@ public class WeaponAudio : MonoBehaviour
 	
 	public void StartShooting()
 	{
-		// canIshoot is set only in this block, which runs when Awake found no camera. The volume
-		// is read again before every Play so that changes made in the options take effect.
+		// canIshoot is set once a camera is found, here or in Awake. The volume is read again
+		// before every Play so that changes made in the options take effect.
 		if( (camAudio == null) && Helpers.GetMainCameraGO() != null )
 		{
 			camAudio = Helpers.GetMainCameraGO().GetComponent<CameraAudio>();

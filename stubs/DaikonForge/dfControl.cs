@@ -32,6 +32,11 @@ public class dfControl : MonoBehaviour
 		set { isEnabled = value; }
 	}
 
+	public void Enable()
+	{
+		IsEnabled = true;
+	}
+
 	public float Width
 	{
 		get { return Size.x; }
@@ -141,7 +146,7 @@ public class dfRichTextLabel : dfControl
 public class dfTextbox : dfControl
 {
 	string text = "";
-	public event PropertyChangedEventHandler<string> TextChanged;
+	public event PropertyChangedEventHandler<string> TextChanged, TextSubmitted;
 
 	public string Text
 	{
@@ -154,6 +159,12 @@ public class dfTextbox : dfControl
 			if (TextChanged != null)
 				TextChanged(this, value);
 		}
+	}
+
+	internal void Submit()
+	{
+		if (TextSubmitted != null)
+			TextSubmitted(this, text);
 	}
 }
 

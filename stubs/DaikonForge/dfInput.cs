@@ -47,7 +47,8 @@ public class dfInputManager : MonoBehaviour
 		return true;
 	}
 
-	// A textbox gets focus and the text; a slider is dragged to the value the text gives.
+	// A textbox gets focus and the text, then submits it as Enter does; a slider is dragged to the
+	// value the text gives.
 	public static bool Type(dfControl control, string text)
 	{
 		if (!Ready(control))
@@ -57,6 +58,7 @@ public class dfInputManager : MonoBehaviour
 		{
 			box.Focus();
 			box.Text = text;
+			box.Submit();
 			return true;
 		}
 		var slider = control as dfSlider;
@@ -134,7 +136,8 @@ public class dfComponentMemberInfo
 	public string MemberName;
 }
 
-// Calls the target method, with the event's arguments or with none, whenever the source event fires.
+// Calls the target method, with the event's arguments (its last ones when the method takes fewer) or with
+// none, whenever the source event fires.
 public class dfEventBinding : MonoBehaviour, IDataBindingComponent
 {
 	public dfComponentMemberInfo DataSource, DataTarget;
@@ -163,7 +166,7 @@ public class dfEventBinding : MonoBehaviour, IDataBindingComponent
 		var ps = ev.EventHandlerType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
 		var m = DataTarget.Component.GetType().GetMethod(DataTarget.MemberName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		var mp = m.GetParameters();
-		var args = mp.Length == ps.Length ? mp.Select((p, i) => (Expression)Expression.Convert(ps[i], p.ParameterType)) : new Expression[0];
+		var args = mp.Length <= ps.Length ? mp.Select((p, i) => (Expression)Expression.Convert(ps[ps.Length - mp.Length + i], p.ParameterType)) : new Expression[0];
 		handler = Expression.Lambda(ev.EventHandlerType, Expression.Call(Expression.Constant(DataTarget.Component), m, args), ps).Compile();
 		ev.AddEventHandler(DataSource.Component, handler);
 	}

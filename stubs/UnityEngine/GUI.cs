@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: immediate-mode GUI. Each OnGUI pass is recorded for the host, which
-// presses buttons by label and types into text fields by style name.
+// presses buttons by label and types into text fields by style name (the typed text is taken once, as a keystroke).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -41,7 +41,7 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text, int maxLength)
 		{
 			string field = skin.textField.name, t;
-			if (!typed.TryGetValue(field, out t)) t = text;
+			if (typed.TryGetValue(field, out t)) typed.Remove(field); else t = text;
 			if (maxLength >= 0 && t != null && t.Length > maxLength) t = t.Substring(0, maxLength);
 			frame.Add(new Entry { kind = "TextField", text = t, field = field });
 			return t;

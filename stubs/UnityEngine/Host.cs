@@ -22,7 +22,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		internal static bool buildingAsset;
 		static int deferDepth, pendingLevel = -1;
-		static bool inFrame;
+		static bool inFrame, loadedOutside;
 		static AsyncOperation loading;
 
 		/// <summary>True while a level's builder and its Awake pass run.</summary>
@@ -201,7 +201,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame: network, Start, Update, Invoke, coroutines, physics, OnGUI, destroys, level loads.</summary>
 		public static void Step()
 		{
-			inFrame = true;
+			inFrame = true; loadedOutside = false;
 			try
 			{
 				Network.Poll();
@@ -249,10 +249,12 @@ namespace UnityEngine
 		static bool Live(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
 		// ---- levels ----
+		// Between frames (the host's input) a load is done at once; asking again for the same level before
+		// the next frame is the same request, as the engine loads once at the end of a frame.
 		internal static void LoadLevel(int level)
 		{
 			if (inFrame) pendingLevel = level;
-			else DoLoadLevel(level);
+			else if (!loadedOutside || level != Application.loadedLevel) { loadedOutside = true; DoLoadLevel(level); }
 		}
 
 		internal static AsyncOperation LoadLevelAsync(int level)
@@ -424,7 +426,7 @@ namespace UnityEngine
 			foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 			objects.Clear();
 			destroyQueue.Clear(); coroutines.Clear(); invokes.Clear(); pendingActivation.Clear(); prefabs.Clear();
-			pendingLevel = -1; loading = null; deferDepth = 0; LoadingLevel = false;
+			pendingLevel = -1; loading = null; deferDepth = 0; LoadingLevel = false; loadedOutside = false;
 			Physics.Reset();
 			Input.Reset();
 			GUI.Reset();

@@ -85,10 +85,12 @@ namespace UnityEngine
 			public Pair(Collider a, Collider b) { this.a = a; this.b = b; }
 			public bool Equals(Pair o) { return ReferenceEquals(a, o.a) && ReferenceEquals(b, o.b) || ReferenceEquals(a, o.b) && ReferenceEquals(b, o.a); }
 			public override int GetHashCode() { return RuntimeHelpers.GetHashCode(a) ^ RuntimeHelpers.GetHashCode(b); }
+			// As in the engine, a collider destroyed or switched off sends no exit, nor gets one.
 			public void Send(string message)
 			{
-				if (a && a.gameObject.activeInHierarchy) a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
-				if (b && b.gameObject.activeInHierarchy) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
+				if (!a || !b || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) return;
+				a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
+				b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

@@ -1,0 +1,105 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LobbyJobTests
+{
+	const string Enter = "click Splash";
+
+	static HostData[] Rooms(Commands run, string type)
+	{
+		MasterServer.RequestHostList(type);
+		run.Run("wait 0.1");
+		return MasterServer.PollHostList();
+	}
+
+	static bool Drawn(string kind, string text) { return GUI.LastFrame.Any(e => e.kind == kind && e.text == text); }
+
+	static Commands Arena(bool guiMain)
+	{
+		var run = World.Start(0, guiMain);
+		run.Run("type txtName Ann", "click btnSinglePlayer", "wait 3", Enter, "wait 1");
+		return run;
+	}
+
+	// L5: single player hosts one connection, registers its room and enters the arena.
+	[Fact]
+	public void SinglePlayerHostsRegistersAndEnters()
+	{
+		var run = Arena(false);
+		run.Run("click bntJoinDMGame");
+		var room = Rooms(run, "buildit3SP1").Single();
+		Assert.Equal(new object[] { "Ann's room", "buildit3SinglePlayer", 2, 1 }, new object[] { room.gameName, room.comment, room.playerLimit, PlayerPrefs.GetInt("SPlayer") });
+		Assert.True(Network.isServer && Application.loadedLevel == 1 && Commands.Control("pnlHud").IsVisible);
+	}
+
+	// L7: the global page unlocks after 2.5 s; create registers this host under the typed name.
+	[Fact]
+	public void GuiMainGlobalWaitsThenCreatesUnderTypedName()
+	{
+		var run = Arena(true);
+		run.Run("gui tabla 1 Global", "wait 2.3");
+		Assert.False(Drawn("Button", "create"));
+		run.Run("wait 0.3", "guitype playerNameTextF Bob");
+		Assert.True(Drawn("Button", "create"));
+		run.Run("gui create", "wait 0.1");
+		Assert.Equal("Bob's room", Rooms(run, "BlockShooter3d").Single().gameName);
+		Assert.Equal("Bob", PlayerPrefs.GetString("playerName"));
+		Assert.Empty(GUI.LastFrame);
+	}
+
+	// L7: the untouched placeholder is refused; a typed password lists the rooms registered under it.
+	[Fact]
+	public void GuiMainLocalRefusesPlaceholderAndListsRoomsOfThePassword()
+	{
+		var run = Arena(true);
+		run.Run("gui tabla 1 Local", "wait 0.1", "gui find room", "wait 3");
+		Assert.True(Drawn("Label", "you must enter password"));
+		Assert.False(Drawn("Button", "create"));
+		run.Run("guitype passwordTextF buildit3SP1", "gui find room", "wait 2.6");
+		Assert.True(Drawn("Button", "Ann's room"));
+		Assert.False(Drawn("Button", "create"));
+	}
+
+	// L7: with no room under the password, create registers one under it.
+	[Fact]
+	public void GuiMainLocalCreatesWhenNoRoom()
+	{
+		var run = Arena(true);
+		run.Run("gui tabla 1 Local", "guitype passwordTextF abc", "wait 0.1", "gui find room", "wait 2.6", "gui create", "wait 0.1");
+		Assert.Equal("shooter 3d", Rooms(run, "abc").Single().comment);
+		Assert.Equal("abc", PlayerPrefs.GetString("localRoomPassword"));
+	}
+
+	// L9: a line sent in the chat window reaches the other instance with the sender's name.
+	[Fact]
+	public void ChatLineReachesTheOtherPlayer()
+	{
+		var run = World.Start();
+		run.RealTime = true;
+		run.Run("type txtName Ann", "click btnDeathmatch", "type txtPassword abc", "click btnCreate", "wait 3", Enter, "wait 1", "click bntJoinDMGame");
+		using var b = new Peer("b");
+		b.Send("type txtName Bob", "click btnDeathmatch", "type txtPassword abc", "click btnSearch", "wait 1", "click btnJoin", "wait 3", Enter,
+			"wait 1", "click bntJoinDMGame", "wait 1", "guitype textfield hi", "gui Send", "wait 1", "show");
+		Assert.True(b.WaitFor("gui Label: Bob: hi", run, 30));
+		run.Run("wait 0.5", "guitype textfield hey", "gui Send", "wait 0.1");
+		Assert.True(Drawn("Label", "Bob: hi") && Drawn("Label", "Ann: hey") && Drawn("TextField", ""));
+	}
+
+	// L9: the chat window stays off until the options wake; the switch saves Chat and hides or shows the chat.
+	[Fact]
+	public void ChatSwitchSavesAndHidesOrShows()
+	{
+		var run = Arena(false);
+		var chat = GameObject.Find("ServerCore").GetComponent<CommunicationWindow>();
+		Assert.False(chat.enabled);
+		run.Run("click bntJoinDMGame", "wait 0.1");
+		Assert.True(chat.enabled);
+		run.Run("click btnMenu", "click lstChat", "click btnCloseOptions");
+		Assert.Equal(0, PlayerPrefs.GetInt("Chat"));
+		Assert.False(Commands.Control("pnlChat").IsVisible);
+		run.Run("click btnMenu", "click lstChat", "click btnCloseOptions");
+		Assert.Equal(1, PlayerPrefs.GetInt("Chat"));
+		Assert.True(Commands.Control("pnlChat").IsVisible);
+	}
+}
