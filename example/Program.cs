@@ -25,7 +25,11 @@ public static class Program
 		{
 			string next;
 			while (commands.Idle && lines.TryTake(out next))
-				if (!commands.Execute(next)) return;
+			{
+				// As in the engine, an exception in a handler is logged and the game goes on.
+				try { if (!commands.Execute(next)) return; }
+				catch (System.Exception e) { UnityEngine.Debug.LogException(e); }
+			}
 			if (commands.Idle && lines.IsCompleted) return;
 			Host.Step();
 			commands.FrameDone();
