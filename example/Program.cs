@@ -24,7 +24,8 @@ public static class Program
 		for (long frame = 0; ; frame++)
 		{
 			string next;
-			while (commands.Idle && lines.TryTake(out next))
+			// One command a frame, as a player's input comes in frames.
+			if (commands.Idle && lines.TryTake(out next))
 			{
 				// As in the engine, an exception in a handler is logged and the game goes on.
 				try { if (!commands.Execute(next)) return; }
