@@ -142,7 +142,8 @@ public class Commands
 		foreach (var go in Object.FindObjectsOfType<GameObject>().Where(g => g.GetComponent<dfControl>() == null))
 		{
 			var mf = go.GetComponent<MeshFilter>();
-			string mesh = mf != null && mf.mesh != null ? ", mesh " + mf.mesh.vertices.Length + " vertices " + mf.mesh.triangles.Length / 3 + " triangles" : "";
+			Mesh m = mf != null ? mf.sharedMesh : null;
+			string mesh = m != null ? ", mesh " + m.vertices.Length + " vertices " + m.triangles.Length / 3 + " triangles" : "";
 			string sound = string.Concat(go.GetComponents<AudioSource>().Select(a => (a.isPlaying ? ", plays " + a.clip.name + " at " + a.volume.ToString(CultureInfo.InvariantCulture) : "")
 				+ (a.lastOneShot != null ? ", last one-shot " + a.lastOneShot.name : "")));
 			output.WriteLine("  " + go.name + " " + go.transform.position + mesh + sound);

@@ -23,12 +23,17 @@ public class ScoreTests
 		return run;
 	}
 
-	static Process Service()
+	// Starts the score-service stand-in, sends the score from the options and returns what the service printed.
+	static string SendWithService(Commands run)
 	{
 		string dll = Path.Combine(AppContext.BaseDirectory, "../../../../stubs/ScoreService/bin/Debug/net10.0/ScoreService.dll");
-		var service = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\"") { WorkingDirectory = dir, RedirectStandardOutput = true });
-		service.StandardOutput.ReadLine();
-		return service;
+		using (var service = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\"") { WorkingDirectory = dir, RedirectStandardOutput = true }))
+		{
+			service.StandardOutput.ReadLine();
+			run.Run("click btnSendScore", "wait 1");
+			service.Kill();
+			return service.StandardOutput.ReadToEnd();
+		}
 	}
 
 	static string Info { get { return World.Find<GameManager>().lblInfo.Text; } }
@@ -36,13 +41,7 @@ public class ScoreTests
 	[Fact]
 	public void LoggedInPlayersScoreIsPostedAndKept()
 	{
-		var run = Options(1);
-		using (var service = Service())
-		{
-			run.Run("click btnSendScore", "wait 1");
-			service.Kill();
-			Assert.Equal("Ana 42", service.StandardOutput.ReadToEnd().Trim());
-		}
+		Assert.Equal("Ana 42", SendWithService(Options(1)).Trim());
 		Assert.Equal("Success! You score is posted!", Info);
 		Assert.Equal("Ana\t42", File.ReadAllText(Path.Combine(dir, "scores.txt")).Trim());
 	}
@@ -52,12 +51,7 @@ public class ScoreTests
 	public void NothingIsSentWhenLoggedOutAndAFailureShowsWithoutTheService()
 	{
 		var run = Options(0);
-		using (var service = Service())
-		{
-			run.Run("click btnSendScore", "wait 1");
-			service.Kill();
-			Assert.Equal("", service.StandardOutput.ReadToEnd());
-		}
+		Assert.Equal("", SendWithService(run));
 		Assert.Equal("", Info);
 		PlayerPrefs.SetInt("LoggedIn", 1);
 		run.Run("click btnSendScore", "wait 1");

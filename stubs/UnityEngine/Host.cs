@@ -295,7 +295,6 @@ namespace UnityEngine
 			var go = o as GameObject;
 			if (go != null)
 			{
-				if (go.activeInHierarchy) ActivationChanged(go, true);
 				foreach (var t in Subtree(go.transform).Reverse().ToList())
 				{
 					foreach (var c in t.gameObject.components.ToList()) Remove(c, false);

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -322,24 +323,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
-
 		static void Invoke(GameObject go, string name, object[] args)
 		{
 			if (go == null) return;
 			foreach (var comp in go.GetComponents<Component>())
 			{
 				if (comp == null) continue;
-				var type = comp.GetType();
-				MethodInfo[] ms;
-				if (!methods.TryGetValue(type.FullName + ":" + name, out ms))
-				{
-					var l = new List<MethodInfo>();
-					for (var t = type; t != null; t = t.BaseType)
-						foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (mi.Name == name && mi.IsDefined(typeof(RPCAttribute), true)) l.Add(mi);
-					methods[type.FullName + ":" + name] = ms = l.ToArray();
-				}
+				var ms = Host.FindMethods(comp.GetType(), name).Where(mi => mi.IsDefined(typeof(RPCAttribute), true));
 				foreach (var mi in ms)
 				{
 					var ps = mi.GetParameters();
