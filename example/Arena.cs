@@ -244,6 +244,16 @@ public static class Arena
 		Kit.Ctl<dfSprite>("sprColor", colour);
 		gm.btnCubeColor = colour.gameObject;
 		templates.SetActive(false);
+
+		// Opened first, as GUIMain's scene, the arena holds the ServerCore that the lobby otherwise
+		// brings along, without ServerControl: GUIMain's own buttons host or connect.
+		if (guiMain)
+		{
+			var core = Kit.Obj("ServerCore", null, "ServerCore");
+			core.AddComponent<PlayerDatabase>();
+			core.AddComponent<CommunicationWindow>().enabled = false;
+			core.AddComponent<NetworkView>();
+		}
 	}
 
 	static Material Mat(string name) { return Resources.Load(name, typeof(Material)) as Material; }

@@ -1,7 +1,7 @@
 // The start's typed commands, one a line: click NAME, type NAME TEXT, drag NAME TARGET, tap X Y,
 // joystick X Y [ID], button NAME 0|1, gui LABEL, guitype FIELD TEXT, send OBJECT METHOD [ARGS] (a name
 // with spaces in quotes), wait SECONDS, show, scene (objects, meshes, playing sounds), quit. A wait
-// or a tap holds back the next command for its frames.
+// or a tap holds back the next command for its frames. A control's NAME#N is the Nth of that name on screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -105,9 +105,12 @@ public class Commands
 		return s;
 	}
 
-	/// <summary>The control with that object name, a visible one first.</summary>
+	/// <summary>The control with that object name, a visible one first; NAME#N is the Nth visible one, in show's order.</summary>
 	public static dfControl Control(string name)
 	{
+		int hash = name.LastIndexOf('#'), n;
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n))
+			return Shown().Where(c => c.name == name.Substring(0, hash)).ElementAtOrDefault(n - 1);
 		var all = Object.FindObjectsOfType<dfControl>().Where(c => c.name == name).ToList();
 		return all.FirstOrDefault(c => c.IsVisible) ?? all.FirstOrDefault();
 	}
@@ -123,15 +126,29 @@ public class Commands
 
 	void Show()
 	{
-		foreach (var c in Object.FindObjectsOfType<dfControl>().Where(c => c.IsVisible && Seen(c)))
+		foreach (var c in Shown())
 		{
 			string text = c is dfLabel ? ((dfLabel)c).Text : c is dfButton ? ((dfButton)c).Text : c is dfTextbox ? ((dfTextbox)c).Text
 				: c is dfRichTextLabel ? ((dfRichTextLabel)c).Text : c is dfSlider ? ((dfSlider)c).Value.ToString(CultureInfo.InvariantCulture)
 				: c is dfProgressBar ? ((dfProgressBar)c).Value.ToString(CultureInfo.InvariantCulture) : null;
-			output.WriteLine("  " + c.name + " [" + c.GetType().Name + (c.IsEnabled ? "" : ", disabled") + "]" + (string.IsNullOrEmpty(text) ? "" : ": " + text));
+			string looks = (c is dfSprite ? ", sprite " + ((dfSprite)c).SpriteName : "") + Tint("colour", c.Color)
+				+ Tint("background", c is dfLabel ? ((dfLabel)c).BackgroundColor : c is dfPanel ? ((dfPanel)c).BackgroundColor : Color.white);
+			output.WriteLine("  " + c.name + " [" + c.GetType().Name + (c.IsEnabled ? "" : ", disabled") + looks + "]" + (string.IsNullOrEmpty(text) ? "" : ": " + text));
 		}
 		foreach (var e in GUI.LastFrame)
 			output.WriteLine("  gui " + e.kind + ": " + e.text);
+	}
+
+	/// <summary>The visible controls that are not fully transparent, in creation order.</summary>
+	static IEnumerable<dfControl> Shown() { return Object.FindObjectsOfType<dfControl>().Where(c => c.IsVisible && Seen(c)); }
+
+	/// <summary>A colour other than the controls' default white, by its name where the game names it.</summary>
+	static string Tint(string what, Color c)
+	{
+		if (c.Equals(Color.white)) return "";
+		string name = c.Equals(Color.yellow) ? "yellow" : c.Equals(Color.red) ? "red" : c.Equals(Color.green) ? "green" : c.Equals(Color.grey) ? "grey"
+			: string.Format(CultureInfo.InvariantCulture, "RGBA({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", c.r, c.g, c.b, c.a);
+		return ", " + what + " " + name;
 	}
 
 	/// <summary>False when the control or a parent is fully transparent (Opacity 0).</summary>

@@ -10,8 +10,10 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Scenes.Register(args.Contains("guimain"));
-		Application.LoadLevel(0);
+		bool guiMain = args.Contains("guimain");
+		Scenes.Register(guiMain);
+		// With guimain the arena, the scene whose menu GUIMain is, opens first.
+		Application.LoadLevel(guiMain ? 1 : 0);
 		var lines = new BlockingCollection<string>();
 		new Thread(() =>
 		{

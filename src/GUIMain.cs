@@ -319,6 +319,11 @@ public class GUIMain : MonoBehaviour
 		StartCoroutine(SetupMultiplayerGame());
 	}
 	
+	void OnConnectedToServer ()
+	{
+		JoinMultiplayerWorld();
+	}
+	
 	void OnDisconnectedFromServer () 
 	{
 		

@@ -97,7 +97,8 @@ public class SpleggGameManager : MonoBehaviour
 			Constants.level_Number = lvlNum;
 			alreadyCreated = true;
 
-			Helpers.GetShooter ().GetComponent<AnimationController> ().CameraAudioChangeSound (Constants.level_Number);
+			if (Helpers.GetShooter () != null)
+				Helpers.GetShooter ().GetComponent<AnimationController> ().CameraAudioChangeSound (Constants.level_Number);
 			creator = new Creator (lvlNum, chunkMaterial, waterMaterial);
 		}
 	}

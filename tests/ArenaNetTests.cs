@@ -32,7 +32,7 @@ public class ArenaNetTests
 		Assert.Equal(new[] { "Ann" }, Names("spnlDeathMatch"));
 		using var b = new Peer("b");
 		b.Send(Join("btnDeathmatch", "Bob").Concat(new[] { "show" }).ToArray());
-		Assert.True(b.WaitFor("lblPNameDM(Clone) [dfLabel]: Bob", run), b.Output);
+		Assert.True(b.WaitFor("lblPNameDM(Clone) [dfLabel, background yellow]: Bob", run), b.Output);
 		run.Run("wait 0.2");
 		Assert.Contains("pnlDeathMatch [dfPanel]", b.Output);
 		Assert.Contains("lblPNameDM(Clone) [dfLabel]: Ann", b.Output);
@@ -43,14 +43,16 @@ public class ArenaNetTests
 		Assert.Equal("Spleggers Left: 2", World.Find<GameManager>().lblSpleggersLeft.Text);
 	}
 
-	// A2: the cooperative panel lists both; the joiner's button and the host's drag and button set teams.
+	// A2: the cooperative panel lists both, the own row yellow; the joiner's drag of its own row (the
+	// second on its screen) and the host's drag and button set teams.
 	[Fact]
 	public void TeamsFollowButtonsAndOwnDragEverywhere()
 	{
 		var run = Room("btnCooperative");
 		using var b = new Peer("b");
-		b.Send(Join("btnCooperative", "Bob").Concat(new[] { "click btnBlueTeam", "wait 0.5", "show" }).ToArray());
+		b.Send(Join("btnCooperative", "Bob").Concat(new[] { "drag playerInTeam(Clone)#2 spnlBlueTeam", "wait 0.5", "show" }).ToArray());
 		Assert.True(b.WaitFor("btnJoinGame [dfButton]", run), b.Output);
+		Assert.Contains("playerInTeam(Clone) [dfPanel]\n  lblPName [dfLabel]: Ann\n  playerInTeam(Clone) [dfPanel, background yellow]\n  lblPName [dfLabel]: Bob", b.Output.Replace("\r", ""));
 		run.Run("wait 0.5");
 		Assert.Equal(new[] { "Bob" }, Names("spnlBlueTeam"));
 		Assert.Equal(Color.yellow, Row("spnlNeutralTeam", "Ann").BackgroundColor);
@@ -119,6 +121,22 @@ public class ArenaNetTests
 		Assert.True(Ctl<dfPanel>("pnlDeathMatch").IsVisible && !Ctl<dfPanel>("pnlGameOver").IsVisible);
 		run.Run("click btnBack", "wait 0.5");
 		Assert.True(Application.loadedLevel == 0 && !Network.isServer);
+	}
+
+	// A5: a joiner who joins the round before the host has a player builds the level on the host too,
+	// with the cube it placed, and the host throws nothing.
+	[Fact]
+	public void JoinerBuildsTheLevelOnTheHostBeforeTheHostHasAPlayer()
+	{
+		var run = Room("btnDeathmatch");
+		using var b = new Peer("b");
+		b.Send(Join("btnDeathmatch", "Bob").Concat(new[] { "click bntJoinDMGame", "wait 0.5", "send manager CreateBox 5 1 5 9 true", "ready" }).ToArray());
+		Assert.True(b.WaitFor("unknown command: ready", run, 30), b.Output);
+		run.Run("wait 0.5");
+		Assert.DoesNotContain("Exception", World.Output.ToString());
+		Assert.Null(Helpers.GetShooter());
+		Assert.Equal(9, Helpers.GetCountryCubeId(5, 1, 5));
+		Assert.Equal(4, GameObject.FindGameObjectWithTag("Teren").GetComponentsInChildren<MeshFilter>().Length);
 	}
 
 	// A7: a late joiner builds the server's terrain (added, removed and replaced cells, 3 pieces of

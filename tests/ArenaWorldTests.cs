@@ -47,8 +47,8 @@ public class ArenaWorldTests
 		var run = Join("click btnBlocks");
 		var colours = Gm.sPnlCubeColors.Controls;
 		Assert.Equal(50, colours.Count);
-		dfInputManager.Click(colours[6]);
-		Assert.Equal("7", Gm.btnBlocks.GetComponentInChildren<dfSprite>().SpriteName);
+		run.Run("click btnCubeColor(Clone)#7", "show");
+		Assert.Contains("sprBlock [dfSprite, sprite 7]", World.Output.ToString());
 		Assert.False(Gm.sPnlCubeColors.IsVisible);
 		// The camera 1.4 above the feet looks along +z; the tap below the centre meets the floor's
 		// top near z 9.5. After a pick (or delete mode) the first tap only arms the next one.

@@ -44,7 +44,7 @@ public class ConnectionTests
 		Assert.True(Until(run, () => WhoJoined == "Bob left the game!"));
 		run.Run("wait 0.1");
 		Assert.Equal(new[] { "Alice" }, Names(gm.spnlNeutralTeam));
-		foreach (string seen in new[] { "lblRoomName [dfLabel]: Alice's room", "lblRoomPlayers [dfLabel]: 1/6", "lblWhoJoined [dfLabel]: Bob joined the game!",
+		foreach (string seen in new[] { "lblRoomName [dfLabel]: Alice's room", "lblRoomPlayers [dfLabel]: 1/6", "lblWhoJoined [dfLabel, colour green]: Bob joined the game!",
 			"lblPName [dfLabel]: Alice", "lblPName [dfLabel]: Bob", "clicked btnLeaveTeam" })
 			Assert.Contains(seen, b.Output);
 	}
@@ -156,7 +156,7 @@ public class ConnectionTests
 		int mark = a.Output.Length;
 		a.Send("show", "scene", "end");
 		Assert.True(a.WaitFor("unknown command: end", run));
-		Assert.Contains("lblWhoJoined [dfLabel]: Bob left the game!", a.Output.Substring(mark));
+		Assert.Contains("lblWhoJoined [dfLabel, colour red]: Bob left the game!", a.Output.Substring(mark));
 		Assert.DoesNotContain("  Bob (", a.Output.Substring(mark));
 		run.Run(join);
 		Assert.True(Network.isClient);

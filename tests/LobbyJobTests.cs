@@ -15,9 +15,9 @@ public class LobbyJobTests
 
 	static bool Drawn(string kind, string text) { return GUI.LastFrame.Any(e => e.kind == kind && e.text == text); }
 
-	static Commands Arena(bool guiMain)
+	static Commands Arena()
 	{
-		var run = World.Start(0, guiMain);
+		var run = World.Start();
 		run.Run("type txtName Ann", "click btnSinglePlayer", "wait 3", Enter, "wait 1");
 		return run;
 	}
@@ -26,18 +26,19 @@ public class LobbyJobTests
 	[Fact]
 	public void SinglePlayerHostsRegistersAndEnters()
 	{
-		var run = Arena(false);
+		var run = Arena();
 		run.Run("click bntJoinDMGame");
 		var room = Rooms(run, "buildit3SP1").Single();
 		Assert.Equal(new object[] { "Ann's room", "buildit3SinglePlayer", 2, 1 }, new object[] { room.gameName, room.comment, room.playerLimit, PlayerPrefs.GetInt("SPlayer") });
 		Assert.True(Network.isServer && Application.loadedLevel == 1 && Commands.Control("pnlHud").IsVisible);
 	}
 
-	// L7: the global page unlocks after 2.5 s; create registers this host under the typed name.
+	// L7: the arena opens first with GUIMain; the global page unlocks after 2.5 s; create hosts under the
+	// typed name, and that room's button on another instance joins it with a player of its own.
 	[Fact]
-	public void GuiMainGlobalWaitsThenCreatesUnderTypedName()
+	public void GuiMainGlobalWaitsCreatesUnderTypedNameAndARoomButtonJoins()
 	{
-		var run = Arena(true);
+		var run = World.Start(1, true);
 		run.Run("gui tabla 1 Global", "wait 2.3");
 		Assert.False(Drawn("Button", "create"));
 		run.Run("wait 0.3", "guitype playerNameTextF Bob");
@@ -46,28 +47,35 @@ public class LobbyJobTests
 		Assert.Equal("Bob's room", Rooms(run, "BlockShooter3d").Single().gameName);
 		Assert.Equal("Bob", PlayerPrefs.GetString("playerName"));
 		Assert.Empty(GUI.LastFrame);
+		run.RealTime = true;
+		using var b = new Peer("b", "guimain");
+		b.Send("gui tabla 1 Global", "wait 3", "gui Bob's room", "wait 1", "scene", "ready");
+		Assert.True(b.WaitFor("unknown command: ready", run), b.Output);
+		run.Run("wait 0.2");
+		Assert.Contains("  Bob (", b.Output);
+		Assert.Contains("  imeIgraca (", b.Output);
+		Assert.Equal(new[] { "Bob", "imeIgraca" }, Object.FindObjectsOfType<HealthAndDamage>().Select(p => p.name));
+		Assert.DoesNotContain("Exception", b.Output + World.Output);
 	}
 
-	// L7: the untouched placeholder is refused; a typed password lists the rooms registered under it.
+	// L7: the local page refuses the untouched placeholder; a room another instance created under a
+	// password (none was there) is listed under it, and its button joins.
 	[Fact]
-	public void GuiMainLocalRefusesPlaceholderAndListsRoomsOfThePassword()
+	public void GuiMainLocalRefusesPlaceholderThenListsAndJoinsTheRoomOfThePassword()
 	{
-		var run = Arena(true);
+		var run = World.Start(1, true);
+		run.RealTime = true;
+		using var c = new Peer("c", "guimain");
+		c.Send("gui tabla 1 Local", "guitype passwordTextF abc", "gui find room", "wait 3", "gui create", "wait 0.5", "ready");
 		run.Run("gui tabla 1 Local", "wait 0.1", "gui find room", "wait 3");
 		Assert.True(Drawn("Label", "you must enter password"));
 		Assert.False(Drawn("Button", "create"));
-		run.Run("guitype passwordTextF buildit3SP1", "gui find room", "wait 2.6");
-		Assert.True(Drawn("Button", "Ann's room"));
+		Assert.True(c.WaitFor("unknown command: ready", run), c.Output);
+		run.Run("guitype passwordTextF abc", "gui find room", "wait 2.6");
+		Assert.True(Drawn("Button", "imeIgraca's room"));
 		Assert.False(Drawn("Button", "create"));
-	}
-
-	// L7: with no room under the password, create registers one under it.
-	[Fact]
-	public void GuiMainLocalCreatesWhenNoRoom()
-	{
-		var run = Arena(true);
-		run.Run("gui tabla 1 Local", "guitype passwordTextF abc", "wait 0.1", "gui find room", "wait 2.6", "gui create", "wait 0.1");
-		Assert.Equal("shooter 3d", Rooms(run, "abc").Single().comment);
+		run.Run("gui imeIgraca's room", "wait 1");
+		Assert.Equal(2, Object.FindObjectsOfType<HealthAndDamage>().Length);
 		Assert.Equal("abc", PlayerPrefs.GetString("localRoomPassword"));
 	}
 
@@ -90,7 +98,7 @@ public class LobbyJobTests
 	[Fact]
 	public void ChatSwitchSavesAndHidesOrShows()
 	{
-		var run = Arena(false);
+		var run = Arena();
 		var chat = GameObject.Find("ServerCore").GetComponent<CommunicationWindow>();
 		Assert.False(chat.enabled);
 		run.Run("click bntJoinDMGame", "wait 0.1");
