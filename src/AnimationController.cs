@@ -102,7 +102,7 @@ public class AnimationController : MonoBehaviour {
 			avatar.SetActive(false);
 			avatarFPS.SetActive(true);
 			
-			cameraFPS.gameObject.SetActive(false);
+			cameraFPS.gameObject.SetActive(true);
 			
 			// Crosshair sits at screen centre, 10 pixels lower; on a 1280x720 screen that is (640,
 			// 350).

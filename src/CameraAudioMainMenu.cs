@@ -65,7 +65,8 @@ public class CameraAudioMainMenu : MonoBehaviour
 			// loaded once.
 			if (ac == null) {
 				ac = (AudioClip)Resources.Load ("Audio/muzika/" + clipPlay);
-				clips.Add (ac);
+				if (ac != null)
+					clips.Add (ac);
 			}
 			effectSource.clip = ac;
 			effectSource.volume = soundEffects;

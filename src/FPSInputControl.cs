@@ -266,7 +266,7 @@ public class FPSInputControl : MonoBehaviour
 
     public string GetJoystickId()
     {
-        return "LeftJoystick";
+        return joystickID;
     }
 
     public void CheckGameObject()

@@ -5,7 +5,7 @@
  * roomDelayPassed, which gates the room buttons. Joining connects to the chosen host, while
  * creating starts a server, registers it and runs the GameManager setup. Both set
  * Constants.GAMESTATE to 2 and switch to the game state, in which OnGUI draws nothing. The object
- * survives scene loads, and a disconnect reloads the current scene.
+ * survives scene loads, and a disconnect destroys it and reloads the current scene.
  */
 using UnityEngine;
 using System.Collections;
@@ -57,8 +57,8 @@ public class GUIMain : MonoBehaviour
 
 	private	void Awake()
 	{
-		// Keeps this object, and the GameManager on it, alive across scene loads, including the
-		// reload after a disconnect.
+		// Keeps this object, and the GameManager on it, alive across scene loads; a disconnect
+		// destroys it before reloading.
 		DontDestroyOnLoad(this);
 	}
 	private void Start()
@@ -327,8 +327,9 @@ public class GUIMain : MonoBehaviour
 	void OnDisconnectedFromServer () 
 	{
 		
-		// Reloads the current scene when the connection ends; this object survives the reload
-		// through DontDestroyOnLoad.
+		// Reloads the current scene when the connection ends; this object goes with it, so only the
+		// reloaded scene's menu remains.
+		Destroy(gameObject);
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	

@@ -685,7 +685,7 @@ public class GameManager : MonoBehaviour
 			all = Resources.Load("AvatarSkins/skin13",typeof(Material)) as Material;
 			break;
 		case 14:
-			all = Resources.Load ("AvatarSkins/skin11",typeof(Material)) as Material;
+			all = Resources.Load ("AvatarSkins/skin14",typeof(Material)) as Material;
 			break;
 		default:
 			all = Resources.Load ("AvatarSkins/skin0",typeof(Material)) as Material;

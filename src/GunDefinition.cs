@@ -90,11 +90,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 26;
-                            gun.Damage = 20;
+                            gun.Damage = 26;
                             gun.BulletsInClip = 33;
                             break;
                         case 2:
-                            gun.Damage = 24;
+                            gun.Damage = 34;
                             gun.BulletsInClip = 35;
                             break;
                         default:
@@ -113,7 +113,7 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 33;
-                            gun.Damage = 25;
+                            gun.Damage = 33;
                             gun.BulletsInClip = 40;
                             break;
                         case 2:
@@ -136,11 +136,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 17;
-                            gun.Damage = 20;
+                            gun.Damage = 26;
                             gun.BulletsInClip = 7;
                             break;
                         case 2:
-                            gun.Damage = 24;
+                            gun.Damage = 34;
                             gun.BulletsInClip = 8;
                             break;
                         default:
@@ -159,11 +159,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 23;
-                            gun.Damage = 27;
+                            gun.Damage = 35;
                             gun.BulletsInClip = 8;
                             break;
                         case 2:
-                            gun.Damage = 32;
+                            gun.Damage = 46;
                             gun.BulletsInClip = 9;
                             break;
                         default:
@@ -184,13 +184,13 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 38;
-                            gun.Damage = 15;
+                            gun.Damage = 20;
                             gun.BulletsInClip = 7;
                             gun.BulletsMax = 14;
                             gun.BulletsNow = 7;
                             break;
                         case 2:
-                            gun.Damage = 18;
+                            gun.Damage = 26;
                             gun.BulletsInClip = 8;
                             gun.BulletsMax = 16;
                             gun.BulletsNow = 8;
@@ -211,11 +211,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 34;
-                            gun.Damage = 22;
+                            gun.Damage = 29;
                             gun.BulletsInClip = 11;
                             break;
                         case 2:
-                            gun.Damage = 34;
+                            gun.Damage = 37;
                             gun.BulletsInClip = 12;
                             break;
                         default:
@@ -228,17 +228,17 @@ public class GunDefinition {
                     switch (gun.GunLevel)
                     {
                         case 0:
-                            gun.Cost = 33;
+                            gun.Cost = 156;
                             gun.Damage = 8;
                             gun.BulletsInClip = 100;
                             break;
                         case 1:
                             gun.Cost = 39;
-                            gun.Damage = 8;
+                            gun.Damage = 10;
                             gun.BulletsInClip = 150;
                             break;
                         case 2:
-                            gun.Damage = 10;
+                            gun.Damage = 14;
                             gun.BulletsInClip = 200;
                             break;
                         default:
@@ -257,11 +257,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 26;
-                            gun.Damage = 17;
+                            gun.Damage = 22;
                             gun.BulletsInClip = 33;
                             break;
                         case 2:
-                            gun.Damage = 22;
+                            gun.Damage = 29;
                             gun.BulletsInClip = 35;
                             break;
                         default:
@@ -301,11 +301,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 26;
-                            gun.Damage = 6;
+                            gun.Damage = 8;
                             gun.BulletsInClip = 7;
                             break;
                         case 2:
-                            gun.Damage = 7;
+                            gun.Damage = 10;
                             gun.BulletsInClip = 8;
                             break;
                         default:
@@ -345,11 +345,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 30;
-                            gun.Damage = 33;
+                            gun.Damage = 43;
                             gun.BulletsInClip = 11;
                             break;
                         case 2:
-                            gun.Damage = 40;
+                            gun.Damage = 56;
                             gun.BulletsInClip = 12;
                             break;
                         default:
@@ -368,11 +368,11 @@ public class GunDefinition {
                             break;
                         case 1:
                             gun.Cost = 31;
-                            gun.Damage = 7;
+                            gun.Damage = 9;
                             gun.BulletsInClip = 6;
                             break;
                         case 2:
-                            gun.Damage = 8;
+                            gun.Damage = 12;
                             gun.BulletsInClip = 7;
                             break;
                         default:

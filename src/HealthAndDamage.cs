@@ -148,7 +148,7 @@ public class HealthAndDamage : MonoBehaviour {
 		avatarSkin = myAvatarSkin;
 		
 		if(gManager == null){
-			GameObject.FindGameObjectWithTag("manager").GetComponent<GameManager>();
+			gManager = GameObject.FindGameObjectWithTag("manager").GetComponent<GameManager>();
 		}
 		
 		SetSkinOfSpecificAvatar(myAvatarSkin);

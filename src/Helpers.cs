@@ -18,6 +18,8 @@ public static class Helpers
 
     static Dictionary<string, Country> terenData=new Dictionary<string,Country>();
 
+    static System.Random random = new System.Random();
+
 
     public static string KeyCountry(int tx, int ty, int tz)
     {
@@ -90,14 +92,12 @@ public static class Helpers
 
     public static int RandomNumber(int min, int max)
     {
-        System.Random random = new System.Random();
         return random.Next(min, max);
     }
 
     public static float RandomNumber(float min, float max)
     {
-        System.Random random = new System.Random();
-        return random.Next((int)min, (int)max);
+        return min + (float)random.NextDouble() * (max - min);
     }
 
 

@@ -35,15 +35,15 @@ public class LongiLati
 
     public void SetNoPhzx(Vector3 position)
     {
-        string x1 = (position.x).ToString(CultureInfo.InvariantCulture);
+        string x1 = (position.x).ToString("F9", CultureInfo.InvariantCulture);
         string[] words = x1.Split('.');
         int x2 = Convert.ToInt32(words[0]);
 
-        string y1 = (position.y).ToString(CultureInfo.InvariantCulture);
+        string y1 = (position.y).ToString("F9", CultureInfo.InvariantCulture);
         string[] words1 = y1.Split('.');
         int y2 = Convert.ToInt32(words1[0]);
 
-        string z1 = (position.z).ToString(CultureInfo.InvariantCulture);
+        string z1 = (position.z).ToString("F9", CultureInfo.InvariantCulture);
         string[] words2 = z1.Split('.');
         int z2 = Convert.ToInt32(words2[0]);
 
@@ -52,15 +52,15 @@ public class LongiLati
 
     public void SetNoPhzx(float xT, float yT, float zT)
     {
-        string x1 = (xT).ToString(CultureInfo.InvariantCulture);
+        string x1 = (xT).ToString("F9", CultureInfo.InvariantCulture);
         string[] words = x1.Split('.');
         int x2 = Convert.ToInt32(words[0]);
 
-        string y1 = (yT).ToString(CultureInfo.InvariantCulture);
+        string y1 = (yT).ToString("F9", CultureInfo.InvariantCulture);
         string[] words1 = y1.Split('.');
         int y2 = Convert.ToInt32(words1[0]);
 
-        string z1 = (zT).ToString(CultureInfo.InvariantCulture);
+        string z1 = (zT).ToString("F9", CultureInfo.InvariantCulture);
         string[] words2 = z1.Split('.');
         int z2 = Convert.ToInt32(words2[0]);
 

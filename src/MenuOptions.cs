@@ -31,7 +31,7 @@ public class MenuOptions : MonoBehaviour
 
     void Start()
     {
-        Show();
+        ShowChat = PlayerPrefs.GetInt("Chat");
     }
 
 

@@ -28,7 +28,8 @@ public class MeshCountryGenerator  {
     public void GenerateMeshData(Country chunk, Creator create)
     {
         creator = create;
-        countryMesh = new Mesh();
+        if (countryMesh == null)
+            countryMesh = new Mesh();
         GenerateChunkMeshData(chunk);
     }
     

@@ -187,7 +187,7 @@ public class ServerControl : MonoBehaviour
       roomGlobalDelayPassed = true;
       // If no list with hosts arrives within 5 seconds, CreateGlobalRoomCoopAfterDelay clears the
       // flag and hands over to dFGUIManager.TeamFromGlobalRooms. CreateOrJoinRoom cancels this
-      // Invoke when hosts do arrive.
+      // Invoke when hosts do arrive, and so do creating a room and a password search.
       Invoke("CreateGlobalRoomCoopAfterDelay", 5);
 
    }
@@ -224,6 +224,7 @@ public class ServerControl : MonoBehaviour
             break;
       }
       MasterServer.RequestHostList(multiplayerWorldID);
+      CancelInvoke("CreateGlobalRoomCoopAfterDelay");
       roomGlobalDelayPassed = false;
       roomLocalDelayPassed = true;
    }
@@ -297,6 +298,7 @@ public class ServerControl : MonoBehaviour
    /// </summary>
    public void CreateRoomGlobal(string playerName, int maxPlayers, int tableNumber)
    {
+      CancelInvoke("CreateGlobalRoomCoopAfterDelay");
       roomLocalDelayPassed = false;
       roomGlobalDelayPassed = false;
       string deathMatch;
@@ -380,6 +382,7 @@ public class ServerControl : MonoBehaviour
    /// </summary>
    public void CreateRoomLocal(string password, string playerName, int maxPlayers, int tableNumber)
    {
+      CancelInvoke("CreateGlobalRoomCoopAfterDelay");
       string teamNumberd;
       #region curent table
       switch (Constants.BUILD_IT_VERSION)
@@ -427,6 +430,7 @@ public class ServerControl : MonoBehaviour
 
    public void CreateRoomSinglePlayer(string playerName, int tableNumber)
    {
+      CancelInvoke("CreateGlobalRoomCoopAfterDelay");
       roomLocalDelayPassed = false;
       roomGlobalDelayPassed = false;
       string deathMatch = "buildit2SinglePlayer";

@@ -14,6 +14,7 @@ public class ShowMenuWindow : MonoBehaviour
 
   void OnEnable()
   {
+     busy = false;
      menuWindow.IsVisible = false;
   }
 

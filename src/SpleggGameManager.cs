@@ -84,14 +84,14 @@ public class SpleggGameManager : MonoBehaviour
 
 	/// <summary>
 	/// Runs on the server. It broadcasts IsCreatedFromServer before checking alreadyCreated, so the
-	/// asker gets an answer even when the server already has a level; peers that already built
-	/// ignore it. The server builds its own level only if it has none, so the first request to
-	/// arrive picks the level.
+	/// asker gets an answer even when the server already has a level, and then names that level;
+	/// peers that already built ignore it. The server builds its own level only if it has none, so
+	/// the first request to arrive picks the level.
 	/// </summary>
 	[RPC]
 	void AskServerIsCreated (int lvlNum)
 	{
-		networkView.RPC ("IsCreatedFromServer", RPCMode.Others, lvlNum);
+		networkView.RPC ("IsCreatedFromServer", RPCMode.Others, alreadyCreated ? Constants.level_Number : lvlNum);
 
 		if (!alreadyCreated) {
 			Constants.level_Number = lvlNum;
@@ -239,7 +239,7 @@ public class SpleggGameManager : MonoBehaviour
 		float currentSize = returnValue.Length;
 
 		if (currentSize > 0) {
-			string telo = ((float)(currentSize / size)).ToString ();
+			string telo = ((float)(currentSize / size)).ToString (System.Globalization.CultureInfo.InvariantCulture);
 			string[] parts = telo.Split ('.');
 			tm = Convert.ToInt32 (parts [0]);
 
@@ -373,8 +373,8 @@ public class SpleggGameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Tears down the meshes and terrain data and resets alreadyCreated, so the next CreateLevel
-	/// call builds again.
+	/// Tears down the meshes, terrain data and recorded changes and resets alreadyCreated, so the
+	/// next CreateLevel call builds again.
 	/// </summary>
 	public void ClearTerrain ()
 	{
@@ -383,6 +383,7 @@ public class SpleggGameManager : MonoBehaviour
 		}
 
 		createdWhileEntering.Clear ();
+		changesTerein.Clear ();
 		Helpers.ClearTerenDana ();
 
 		creator = null;

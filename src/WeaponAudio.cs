@@ -79,7 +79,8 @@ public class WeaponAudio : MonoBehaviour
 				// Load clip
 				query = (AudioClip)(Resources.Load( "Audio/muzika/"+clipPlay ));  
 
-				clips.Add( query );
+				if( query != null )
+					clips.Add( query );
 			}
 			
 			audio.clip = query;

@@ -140,24 +140,32 @@ public class ArenaNetTests
 	}
 
 	// A7: a late joiner builds the server's terrain (added, removed and replaced cells, 3 pieces of
-	// at most 4050 characters) with its timer.
+	// at most 4050 characters, cut alike under a decimal comma; nothing of a cleared level) with its
+	// timer; a level asked of the server then is the server's.
 	[Fact]
 	public void LateJoinerBuildsTheServersTerrainInPiecesWithTheTimer()
 	{
 		var run = World.Start();
 		run.RealTime = true;
+		System.Environment.SetEnvironmentVariable("LC_ALL", "de_DE.UTF-8");
 		using var b = new Peer("b");
-		var host = Join("btnDeathmatch", "Ann").Take(3).Concat(new[] { "click btnCreate", "wait 3", Enter, "wait 1", "click bntJoinDMGame", "wait 0.5" }).ToList();
+		System.Environment.SetEnvironmentVariable("LC_ALL", null);
+		var host = Join("btnDeathmatch", "Ann").Take(3).Concat(new[] { "click btnCreate", "wait 3", Enter, "wait 1", "click bntJoinDMGame", "wait 0.5",
+			"send manager CreateBox 7 2 7 3 true", "send manager ClearTerrain", "send manager CreateLevel 1" }).ToList();
 		for (int i = 0; i < 240; i++) host.Add("send manager CreateBox " + i % 20 + " 1 " + i / 20 + " 7 true");
 		host.AddRange(new[] { "send manager DeleteBox 2 0 2 true", "send manager DeleteBox 5 0 5 true", "send manager CreateBox 5 0 5 9 true", "send manager set_LevelTimer 42.2", "ready" });
 		b.Send(host.ToArray());
 		Assert.True(b.WaitFor("unknown command: ready", null, 30), b.Output);
 		run.Run(Join("btnDeathmatch", "Bob"));
-		Assert.Equal(new[] { 7, 7, 0, 0, 9, 5 }, new[] { Helpers.GetCountryCubeId(0, 1, 0), Helpers.GetCountryCubeId(19, 1, 11), Helpers.GetCountryCubeId(0, 1, 12),
-			Helpers.GetCountryCubeId(2, 0, 2), Helpers.GetCountryCubeId(5, 0, 5), Helpers.GetCountryCubeId(3, 0, 3) });
+		Assert.Equal(new[] { 7, 7, 0, 0, 9, 5, 0 }, new[] { Helpers.GetCountryCubeId(0, 1, 0), Helpers.GetCountryCubeId(19, 1, 11), Helpers.GetCountryCubeId(0, 1, 12),
+			Helpers.GetCountryCubeId(2, 0, 2), Helpers.GetCountryCubeId(5, 0, 5), Helpers.GetCountryCubeId(3, 0, 3), Helpers.GetCountryCubeId(7, 2, 7) });
 		Assert.Equal(3, Regex.Matches(World.Output.ToString(), "vratio info").Count);
 		Assert.Equal("Time: 42", World.Find<GameManager>().lblTimer.Text);
 		Assert.Equal(4, GameObject.FindGameObjectWithTag("Teren").GetComponentsInChildren<MeshFilter>().Length);
+		World.Find<SpleggGameManager>().ClearTerrain();
+		World.Find<SpleggGameManager>().CreateLevel(3);
+		run.Run("wait 0.5");
+		Assert.Equal(1, Constants.level_Number);
 	}
 
 	// A7: other peers' changes keep each cell's latest id, 0 once removed; a cell changed before the

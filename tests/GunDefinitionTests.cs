@@ -49,7 +49,7 @@ public class GunDefinitionTests
 		ak.BulletsNow = 1;
 		Gun("Frag_Grenade").BulletsNow = 2;
 		GunDefinition.DefaultStats();
-		Assert.Equal(new[] { 24, 35, 35 }, new[] { ak.Damage, ak.BulletsMax, ak.BulletsNow });
+		Assert.Equal(new[] { 34, 35, 35 }, new[] { ak.Damage, ak.BulletsMax, ak.BulletsNow });
 		Assert.Equal(new[] { 16, 8 }, new[] { Gun("Glock").BulletsMax, Gun("Glock").BulletsNow });
 		Assert.Equal(52, Gun("Shotgun").Cost);
 		Assert.Equal(2, Gun("Frag_Grenade").BulletsNow);

@@ -59,7 +59,7 @@ public class LobbyJobTests
 	}
 
 	// L7: the local page refuses the untouched placeholder; a room another instance created under a
-	// password (none was there) is listed under it, and its button joins.
+	// password (none was there) is listed under it, and its button joins; leaving brings the menu back.
 	[Fact]
 	public void GuiMainLocalRefusesPlaceholderThenListsAndJoinsTheRoomOfThePassword()
 	{
@@ -77,6 +77,11 @@ public class LobbyJobTests
 		run.Run("gui imeIgraca's room", "wait 1");
 		Assert.Equal(2, Object.FindObjectsOfType<HealthAndDamage>().Length);
 		Assert.Equal("abc", PlayerPrefs.GetString("localRoomPassword"));
+
+		// Leaving reloads the arena with one manager and its menu.
+		run.Run("send manager BackToMainMenu", "wait 1");
+		Assert.Single(Object.FindObjectsOfType<GameManager>());
+		Assert.True(Drawn("Button", "tabla 1 Global"));
 	}
 
 	// L9: a line sent in the chat window reaches the other instance with the sender's name.
@@ -94,7 +99,8 @@ public class LobbyJobTests
 		Assert.True(Drawn("Label", "Bob: hi") && Drawn("Label", "Ann: hey") && Drawn("TextField", ""));
 	}
 
-	// L9: the chat window stays off until the options wake; the switch saves Chat and hides or shows the chat.
+	// L9: the chat window stays off until the options wake; the switch saves Chat and hides or shows the chat,
+	// also on the next run.
 	[Fact]
 	public void ChatSwitchSavesAndHidesOrShows()
 	{
@@ -109,5 +115,12 @@ public class LobbyJobTests
 		run.Run("click btnMenu", "click lstChat", "click btnCloseOptions");
 		Assert.Equal(1, PlayerPrefs.GetInt("Chat"));
 		Assert.True(Commands.Control("pnlChat").IsVisible);
+
+		// Switched off, it stays off on the next run.
+		run.Run("click btnMenu", "click lstChat", "click btnCloseOptions");
+		run = World.Start(keepPrefs: true);
+		run.Run("click btnSinglePlayer", "wait 3", Enter, "wait 1", "click bntJoinDMGame", "wait 0.1");
+		Assert.Equal(0, PlayerPrefs.GetInt("Chat"));
+		Assert.False(Commands.Control("pnlChat").IsVisible);
 	}
 }

@@ -15,7 +15,7 @@ public class PrefabTests
 		Assert.Same(Camera.main, Helpers.GetMainCamera());
 		Assert.Same(p.transform, Camera.main.transform.parent);
 		Assert.True(Camera.main.GetComponent<CameraAudio>().backgroundAudioSource.isPlaying);
-		Assert.False(anim.avatar.activeSelf || anim.cameraFPS.gameObject.activeSelf);
+		Assert.True(!anim.avatar.activeSelf && anim.cameraFPS.gameObject.activeSelf);
 		Assert.Equal("skin0", anim.avatarFPS.transform.FindChild("Avatar_FPS").renderer.material.name);
 		Assert.Same(Camera.main.transform, Helpers.WeaponPoz.transform.parent.parent);
 		Assert.DoesNotContain("Exception", World.Output.ToString());

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,7 @@ public class SmallBehaviourTests
 		Assert.Equal("001", Helpers.GetCountryID("015000016"));
 		Assert.Equal("213", Helpers.GetCountryID("030016046"));
 		Assert.Equal("230", Helpers.GetCountryIDFromPos(45, 30, 15));
+		Assert.Contains(Enumerable.Range(0, 20).Select(i => Helpers.RandomNumber(0f, 1f)), r => r > 0 && r < 1);
 	}
 
 	[Fact]
@@ -52,6 +54,10 @@ public class SmallBehaviourTests
 		var a = new LongiLati(1.9f, -0.5f, 2.2f);
 		var b = new LongiLati(new Vector3(-1.7f, 3f, 40.99f));
 		Assert.Equal(new[] { 1, 0, 2, -1, 3, 40 }, new[] { a.x, a.y, a.z, b.x, b.y, b.z });
+		// Near zero, as a turned vector's sides come out, the parts are still cut to 0.
+		var tiny = new LongiLati(new Vector3(-4.371139E-08f, 1f, 2f));
+		var tinyF = new LongiLati(1E-05f, 1f, 2f);
+		Assert.Equal(new[] { 0, 0 }, new[] { tiny.x, tinyF.x });
 
 		var p = new PlayerDataClass { networkPlayer = 2, playerName = "Ana", playerKills = 3, playerDead = 1, skinID = 4, isAlive = false, spleggerScore = 9, killedBeforeMe = 1, spleggerScoreInGame = 6 };
 		var copy = p.Constructor();

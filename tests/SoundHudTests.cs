@@ -74,7 +74,8 @@ public class SoundHudTests
 		Assert.False(cam.backgroundAudioSource.isPlaying);
 	}
 
-	// H2: a shot's egg pop, the empty-weapon click, the pop again after a refresh, the death sound.
+	// H2: a shot's egg pop, the empty-weapon click, the pop again after a refresh, the death sound, a
+	// weapon with no clip.
 	[Fact]
 	public void WeaponPlaysPopEmptyAndDeathSounds()
 	{
@@ -89,6 +90,8 @@ public class SoundHudTests
 		Assert.Equal("JAJE POP", gun.clip.name);
 		run.Run("send Player SpleggerDead");
 		Assert.True(gun.isPlaying && gun.clip.name == "SpleggSmrt");
+		run.Run("send Player ChangeSound AK47", "send Player ChangeSound AK47");
+		Assert.DoesNotContain("Exception", World.Output.ToString());
 	}
 
 	// H3: the music slider starts at the saved volume, sets it and resets it to 0.5; the sound window
