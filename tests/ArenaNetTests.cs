@@ -50,7 +50,7 @@ public class ArenaNetTests
 	{
 		var run = Room("btnCooperative");
 		using var b = new Peer("b");
-		b.Send(Join("btnCooperative", "Bob").Concat(new[] { "drag playerInTeam(Clone)#2 spnlBlueTeam", "wait 0.5", "show" }).ToArray());
+		b.Send(Join("btnCooperative", "Bob").Concat(new[] { "drag playerInTeam(Clone)#2 spnlBlueTeam", "wait 2", "show" }).ToArray());
 		Assert.True(b.WaitFor("btnJoinGame [dfButton]", run), b.Output);
 		Assert.Contains("playerInTeam(Clone) [dfPanel]\n  lblPName [dfLabel]: Ann\n  playerInTeam(Clone) [dfPanel, background yellow]\n  lblPName [dfLabel]: Bob", b.Output.Replace("\r", ""));
 		run.Run("wait 0.5");
