@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// A1-A4, A7 on two instances: this process and a Peer; the game hosts on one port, so one side hosts.
+// The arena on two instances: this process and a Peer; the game hosts on one port, so one side hosts.
 public class ArenaNetTests
 {
 	const string Enter = "click Splash";
@@ -24,7 +24,7 @@ public class ArenaNetTests
 
 	static dfPanel Row(string list, string name) { return (dfPanel)Ctl<dfControl>(list).Controls.Single(c => c.GetComponentInChildren<dfLabel>().Text == name); }
 
-	// A1: the host's own record and panel; a joiner is recorded, let in to the deathmatch panel, and named to all.
+	// The host's own record and panel; a joiner is recorded, let in to the deathmatch panel, and named to all.
 	[Fact]
 	public void JoinHandshakeRecordsTheJoinerOpensItsPanelAndTellsEveryone()
 	{
@@ -43,7 +43,7 @@ public class ArenaNetTests
 		Assert.Equal("Spleggers Left: 2", World.Find<GameManager>().lblSpleggersLeft.Text);
 	}
 
-	// A2: the cooperative panel lists both, the own row yellow; the joiner's drag of its own row (the
+	// The cooperative panel lists both, the own row yellow; the joiner's drag of its own row (the
 	// second on its screen) and the host's drag and button set teams.
 	[Fact]
 	public void TeamsFollowButtonsAndOwnDragEverywhere()
@@ -67,7 +67,7 @@ public class ArenaNetTests
 		Assert.Equal(2, Constants.TEAM_PLAYER);
 	}
 
-	// A3: no team warns; with one the player spawns at its team's point with its skin, camera and name,
+	// No team warns; with one the player spawns at its team's point with its skin, camera and name,
 	// and the score panel opens; a joiner whose name is in use becomes (n).
 	[Fact]
 	public void JoinGameWarnsWithoutTeamThenSpawnsNamedAtTheTeamsPoint()
@@ -93,7 +93,7 @@ public class ArenaNetTests
 		Assert.Equal(new[] { "Ann", other }, World.Find<PlayerDatabase>().GetAll().Select(p => p.playerName));
 	}
 
-	// A4: the panel by score, own row yellow; joining spawns locally and builds; score panel, restart,
+	// The panel by score, own row yellow; joining spawns locally and builds; score panel, restart,
 	// game over with the winner, close, leave.
 	[Fact]
 	public void DeathmatchJoinScorePanelRestartGameOverAndLeave()
@@ -123,7 +123,7 @@ public class ArenaNetTests
 		Assert.True(Application.loadedLevel == 0 && !Network.isServer);
 	}
 
-	// A5: a joiner who joins the round before the host has a player builds the level on the host too,
+	// A joiner who joins the round before the host has a player builds the level on the host too,
 	// with the cube it placed, and the host throws nothing.
 	[Fact]
 	public void JoinerBuildsTheLevelOnTheHostBeforeTheHostHasAPlayer()
@@ -139,7 +139,7 @@ public class ArenaNetTests
 		Assert.Equal(4, GameObject.FindGameObjectWithTag("Teren").GetComponentsInChildren<MeshFilter>().Length);
 	}
 
-	// A7: a late joiner builds the server's terrain (added, removed and replaced cells, 3 pieces of
+	// A late joiner builds the server's terrain (added, removed and replaced cells, 3 pieces of
 	// at most 4050 characters, cut alike under a decimal comma; nothing of a cleared level) with its
 	// timer; a level asked of the server then is the server's.
 	[Fact]
@@ -168,7 +168,7 @@ public class ArenaNetTests
 		Assert.Equal(1, Constants.level_Number);
 	}
 
-	// A7: other peers' changes keep each cell's latest id, 0 once removed; a cell changed before the
+	// Other peers' changes keep each cell's latest id, 0 once removed; a cell changed before the
 	// terrain existed is replayed by CreateLevelJoin.
 	[Fact]
 	public void ChangesFromPeersKeepTheLatestIdAndEarlyCellsAreReplayed()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// A5 (portals), A6 blocks, A8 eggs, A9 movement, A10 death and health, A11 HUD flow: the single player
+// Portals, blocks, eggs, movement, death and health, HUD flow: the single player
 // path, then one test with a second instance for what crosses the network.
 public class ArenaWorldTests
 {

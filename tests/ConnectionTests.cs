@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 5 and the lobby's connection jobs L2, L3, L4, L6, L8; two-process tests run a Peer in real time.
+// Two instances and the lobby's connections; two-process tests run a Peer in real time.
 public class ConnectionTests
 {
 	static HostData[] Rooms(Commands run, string type)
@@ -27,7 +27,7 @@ public class ConnectionTests
 
 	static string WhoJoined { get { return World.Find<GameManager>().lblWhoJoined.Text; } }
 
-	// Issue 5: A creates room `abc`; B, another process, finds `A's room` at 1/6 and joins; both see the
+	// A creates room `abc`; B, another process, finds `A's room` at 1/6 and joins; both see the
 	// join and both names in the team panel; B leaves and A sees it.
 	[Fact]
 	public void TwoInstancesPlayTogether()
@@ -49,7 +49,7 @@ public class ConnectionTests
 			Assert.Contains(seen, b.Output);
 	}
 
-	// L2: with no room quick play hosts after 5 s (deathmatch: buildit3DM1); the next player's quick play joins it.
+	// With no room quick play hosts after 5 s (deathmatch: buildit3DM1); the next player's quick play joins it.
 	[Fact]
 	public void QuickPlayHostsWhenNoRoomThenTheNextPlayerJoins()
 	{
@@ -66,7 +66,7 @@ public class ConnectionTests
 		Assert.Equal(2, Rooms(run, "buildit3DM1").Single().connectedPlayers);
 	}
 
-	// L2: a full room of the table is not joined: quick play hosts at once instead.
+	// A full room of the table is not joined: quick play hosts at once instead.
 	[Fact]
 	public void QuickPlayHostsAtOnceWhenEveryRoomIsFull()
 	{
@@ -82,7 +82,7 @@ public class ConnectionTests
 		Assert.Equal(new[] { "Ann's room", "Bob's room" }, Rooms(run, "1").Select(r => r.gameName).OrderBy(n => n));
 	}
 
-	// L3: a search lists only the rooms of the typed password, a row each; a full room's Join is locked.
+	// A search lists only the rooms of the typed password, a row each; a full room's Join is locked.
 	[Fact]
 	public void PasswordSearchListsTheRoomsAndLocksAFullOne()
 	{
@@ -99,7 +99,7 @@ public class ConnectionTests
 		Assert.False(PlayerPrefs.HasKey("SPlayer"));
 	}
 
-	// L4 with the splash of L6: Create hosts under buildit3 + password with the table key as comment; the
+	// Create hosts under buildit3 + password with the table key as comment; the
 	// splash shows its progress and `Click to continue!`, a click enters, and the host has its own record.
 	[Fact]
 	public void CreateHostsRegistersAndEntersThroughTheSplash()
@@ -121,7 +121,7 @@ public class ConnectionTests
 		Assert.Equal("Ann", Names(World.Find<GameManager>().spnlDeathMatch).Single().Split(' ')[0]);
 	}
 
-	// L6: a refused connection is tried four times in all, then the lobby comes back.
+	// A refused connection is tried four times in all, then the lobby comes back.
 	[Fact]
 	public void RefusedJoinIsTriedFourTimesThenTheLobbyComesBack()
 	{
@@ -134,7 +134,7 @@ public class ConnectionTests
 		Assert.True(Commands.Control("btnCreate").IsVisible);
 	}
 
-	// L8: a player who leaves from the menu saves its kills, clears its terrain and is back in the lobby;
+	// A player who leaves from the menu saves its kills, clears its terrain and is back in the lobby;
 	// the host shows `Bob left the game!` and drops Bob's avatar, which a later joiner does not get.
 	[Fact]
 	public void LeaverSavesKillsAndTheOthersDropItsAvatar()
@@ -163,7 +163,7 @@ public class ConnectionTests
 		Assert.DoesNotContain(Host.Objects, o => o.GetComponent<HealthAndDamage>() != null);
 	}
 
-	// L8: the team panel, the deathmatch panel, the menu and the app pausing each disconnect and bring
+	// The team panel, the deathmatch panel, the menu and the app pausing each disconnect and bring
 	// back a working lobby, the room gone from the list.
 	[Fact]
 	public void EveryWayOutDisconnectsAndReturnsToTheLobby()

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// S7: the gun definitions the shop, the scroller and the bombs share.
+// The gun definitions the shop, the scroller and the bombs share.
 public class GunDefinitionTests
 {
 	static GunDefinition Gun(string name) { return GunDefinition.FindByName(name); }

@@ -22,7 +22,7 @@ public class LobbyJobTests
 		return run;
 	}
 
-	// L5: single player hosts one connection, registers its room and enters the arena.
+	// Single player hosts one connection, registers its room and enters the arena.
 	[Fact]
 	public void SinglePlayerHostsRegistersAndEnters()
 	{
@@ -33,7 +33,7 @@ public class LobbyJobTests
 		Assert.True(Network.isServer && Application.loadedLevel == 1 && Commands.Control("pnlHud").IsVisible);
 	}
 
-	// L7: the arena opens first with GUIMain; the global page unlocks after 2.5 s; create hosts under the
+	// The arena opens first with GUIMain; the global page unlocks after 2.5 s; create hosts under the
 	// typed name, and that room's button on another instance joins it with a player of its own.
 	[Fact]
 	public void GuiMainGlobalWaitsCreatesUnderTypedNameAndARoomButtonJoins()
@@ -58,7 +58,7 @@ public class LobbyJobTests
 		Assert.DoesNotContain("Exception", b.Output + World.Output);
 	}
 
-	// L7: the local page refuses the untouched placeholder; a room another instance created under a
+	// The local page refuses the untouched placeholder; a room another instance created under a
 	// password (none was there) is listed under it, and its button joins; leaving brings the menu back.
 	[Fact]
 	public void GuiMainLocalRefusesPlaceholderThenListsAndJoinsTheRoomOfThePassword()
@@ -84,7 +84,7 @@ public class LobbyJobTests
 		Assert.True(Drawn("Button", "tabla 1 Global"));
 	}
 
-	// L9: a line sent in the chat window reaches the other instance with the sender's name.
+	// A line sent in the chat window reaches the other instance with the sender's name.
 	[Fact]
 	public void ChatLineReachesTheOtherPlayer()
 	{
@@ -99,7 +99,7 @@ public class LobbyJobTests
 		Assert.True(Drawn("Label", "Bob: hi") && Drawn("Label", "Ann: hey") && Drawn("TextField", ""));
 	}
 
-	// L9: the chat window stays off until the options wake; the switch saves Chat and hides or shows the chat,
+	// The chat window stays off until the options wake; the switch saves Chat and hides or shows the chat,
 	// also on the next run.
 	[Fact]
 	public void ChatSwitchSavesAndHidesOrShows()

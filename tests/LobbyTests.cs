@@ -3,7 +3,7 @@ using Xunit;
 
 public class LobbyTests
 {
-	// L1: the lobby's controls, the looping main theme at 0.5 the first time, the click and named effects.
+	// The lobby's controls, the looping main theme at 0.5 the first time, the click and named effects.
 	[Fact]
 	public void LobbyOpensWithThemeAndEffects()
 	{

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// H6: mission files, from a terrain prefab to Start_N.txt under UNITY_DATA and back.
+// Mission files, from a terrain prefab to Start_N.txt under UNITY_DATA and back.
 public class MissionTests
 {
 	[Fact]

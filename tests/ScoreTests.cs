@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// H5: the score goes to the score-service stand-in (started here, on 127.0.0.1:11148) only for a
+// The score goes to the score-service stand-in (started here, on 127.0.0.1:11148) only for a
 // player marked logged in.
 public class ScoreTests
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// S1-S6: coins, the arena's shop (guns, bombs, extras, the weapons scroller) and the lobby's market.
+// Coins, the arena's shop (guns, bombs, extras, the weapons scroller) and the lobby's market.
 public class ShopTests
 {
 	static Commands Arena(Commands run)

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// H8: the small behaviours and helpers, built as their prefabs or callers hold them.
+// The small behaviours and helpers, built as their prefabs or callers hold them.
 public class SmallBehaviourTests
 {
 	[Fact]

@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// H1-H4: in-game sound, weapon sound, the options' music slider and window, the HUD chat.
+// In-game sound, weapon sound, the options' music slider and window, the HUD chat.
 public class SoundHudTests
 {
 	static readonly string[] Play = { "click btnSinglePlayer", "wait 3", "click Splash", "wait 1", "click bntJoinDMGame", "wait 0.5" };
 
-	// H1: the own camera renders, listens and loops the level music at 0.5 the first time; the
+	// The own camera renders, listens and loops the level music at 0.5 the first time; the
 	// countdown swaps in and back; footsteps play only while moving, with the ground's clip.
 	[Fact]
 	public void OwnCameraPlaysMusicCountdownAndFootstepsByGround()
@@ -31,7 +31,7 @@ public class SoundHudTests
 		Assert.True(steps.isPlaying && steps.clip.name == "Beton 1");
 	}
 
-	// H1: a level loads its own grounds; WalkingSoundSpace switches the ground and back to metal on
+	// A level loads its own grounds; WalkingSoundSpace switches the ground and back to metal on
 	// leaving; saved volumes; effects, hits and word-found at the effects volume; music unloading.
 	[Fact]
 	public void LevelGroundsZoneSavedVolumesEffectsAndUnloading()
@@ -74,7 +74,7 @@ public class SoundHudTests
 		Assert.False(cam.backgroundAudioSource.isPlaying);
 	}
 
-	// H2: a shot's egg pop, the empty-weapon click, the pop again after a refresh, the death sound, a
+	// A shot's egg pop, the empty-weapon click, the pop again after a refresh, the death sound, a
 	// weapon with no clip.
 	[Fact]
 	public void WeaponPlaysPopEmptyAndDeathSounds()
@@ -94,7 +94,7 @@ public class SoundHudTests
 		Assert.DoesNotContain("Exception", World.Output.ToString());
 	}
 
-	// H3: the music slider starts at the saved volume, sets it and resets it to 0.5; the sound window
+	// The music slider starts at the saved volume, sets it and resets it to 0.5; the sound window
 	// fades in (a click during the fade does nothing) and out; the chat option hides and shows the chat.
 	[Fact]
 	public void MusicSliderFollowsSetsAndResetsAndTheWindowFades()
@@ -119,7 +119,7 @@ public class SoundHudTests
 		Assert.True(Commands.Control("pnlChat").IsVisible && PlayerPrefs.GetInt("Chat") == 1);
 	}
 
-	// H4: a submitted chat line shows as `name: text`, markup escaped, appended; the send button
+	// A submitted chat line shows as `name: text`, markup escaped, appended; the send button
 	// clears and refocuses the box, which marks chat; the HUD health clamps.
 	[Fact]
 	public void ChatLineIsEscapedAppendedAndTheBoxClearedAndRefocused()
@@ -142,7 +142,7 @@ public class SoundHudTests
 		Assert.Equal(0, hud.Health);
 	}
 
-	// H1, H2, H4 with another instance that joins later: its chat line and its shot reach here, and
+	// Sound and chat with another instance that joins later: its chat line and its shot reach here, and
 	// its copy's camera neither renders, listens nor plays music.
 	[Fact]
 	public void OthersChatAndShotReachHereAndOnlyTheOwnCameraPlays()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// A5: the level built from TerenData/Start_1 into one mesh per country, with atlas UVs.
+// The level built from TerenData/Start_1 into one mesh per country, with atlas UVs.
 public class TerrainTests
 {
 	static bool Inside(Vector2 uv, Rect r) { return uv.x > r.x && uv.x < r.x + r.width && uv.y > r.y && uv.y < r.y + r.height; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// H7: the game's vector and rotation tweens and their playable base.
+// The game's vector and rotation tweens and their playable base.
 public class TweenTests
 {
 	static T Tween<T, V>(Component target, string member, V from, V to) where T : dfTweenComponent<V>
