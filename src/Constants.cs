@@ -11,7 +11,7 @@ public class Constants
 	/// <summary>
 	/// Deathmatch when true, cooperative when false; only the lobby's DfManager sets it.
 	/// </summary>
-	public static bool DEATHMACH = false;
+	public static bool DEATHMATCH = false;
 	/// <summary>
 	/// The local player's team: 0 neutral, 1 red, 2 blue.
 	/// </summary>

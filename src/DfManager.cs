@@ -59,14 +59,14 @@ public class DfManager : MonoBehaviour
 	public void OnDeathMatchClick()
 	{
 		Click();
-		Constants.DEATHMACH = true;
+		Constants.DEATHMATCH = true;
 		ShowMode();
 	}
 
 	public void OnCooperativeClick()
 	{
 		Click();
-		Constants.DEATHMACH = false;
+		Constants.DEATHMATCH = false;
 		ShowMode();
 	}
 
@@ -99,7 +99,7 @@ public class DfManager : MonoBehaviour
 			return;
 		busy = true;
 		Click();
-		Constants.DEATHMACH = true;
+		Constants.DEATHMATCH = true;
 		ShowMode();
 		Server.CreateRoomSinglePlayer(SaveName(), tableNumber);
 		LoadGame(true);
@@ -184,7 +184,7 @@ public class DfManager : MonoBehaviour
 	private void ShowMode()
 	{
 		if (lblMode != null)
-			lblMode.Text = Constants.DEATHMACH ? "Deathmatch" : "Cooperative";
+			lblMode.Text = Constants.DEATHMATCH ? "Deathmatch" : "Cooperative";
 	}
 
 	private void Click()

@@ -440,7 +440,7 @@ public class GameManager : MonoBehaviour
 	{
 
 		if (netPlayer == Network.player) {
-			if(!Constants.DEATHMACH)	OpenTeamPanel ();
+			if(!Constants.DEATHMATCH)	OpenTeamPanel ();
 			else{
 				OpenDeathMatchPanel();
 			}
@@ -841,7 +841,7 @@ public class GameManager : MonoBehaviour
 		if (Helpers.GetShooter () != null) {
 			animController.ReturnFromOptions ();
 		} else if (Constants.TEAM_PLAYER == 0) {
-			if (Constants.DEATHMACH) {
+			if (Constants.DEATHMATCH) {
 				JoinDMGame ();
 			} else {
 				Constants.TEAM_PLAYER = 1;
@@ -862,7 +862,7 @@ public class GameManager : MonoBehaviour
 		if (Helpers.GetShooter () != null) {
 			animController.ReturnFromOptions ();
 		} else if (Constants.TEAM_PLAYER == 0) {
-			if (Constants.DEATHMACH) {
+			if (Constants.DEATHMATCH) {
 				JoinDMGame ();
 			} else {
 				Constants.TEAM_PLAYER = 1;
@@ -887,7 +887,7 @@ public class GameManager : MonoBehaviour
 		if (Helpers.GetShooter () != null) {
 			animController.ReturnFromOptions ();
 		} else if (Constants.TEAM_PLAYER == 0) {
-			if (Constants.DEATHMACH) {
+			if (Constants.DEATHMATCH) {
 				JoinDMGame ();
 			} else {
 				Constants.TEAM_PLAYER = 1;
@@ -919,7 +919,7 @@ public class GameManager : MonoBehaviour
 		Hud.SetActive (true);
 		pnlHud.IsVisible = true;
 
-		if(!Constants.DEATHMACH)
+		if(!Constants.DEATHMATCH)
 		{
 			LevelTimer=150;
 		}
@@ -946,7 +946,7 @@ public class GameManager : MonoBehaviour
 		Hud.SetActive (true);
 		pnlHud.IsVisible = true;
 
-		if(!Constants.DEATHMACH)
+		if(!Constants.DEATHMATCH)
 		{
 			LevelTimer=150;
 		}
@@ -1140,7 +1140,7 @@ public class GameManager : MonoBehaviour
  
 	private void ScorePanelCheck ()
 	{
-		if (Constants.DEATHMACH) {
+		if (Constants.DEATHMATCH) {
 			spnlScoreRed.IsVisible = false;
 			spnlScoreBlue.IsVisible = false;
 			barRed.IsVisible = false;
@@ -1168,7 +1168,7 @@ public class GameManager : MonoBehaviour
 			orderby onePlayer.spleggerScoreInGame descending
 				select onePlayer;
  
-		if (Constants.DEATHMACH) {
+		if (Constants.DEATHMATCH) {
 			while (spnlDeathMatch.Controls.Count > 0) {
 				dfControl currControl = spnlDeathMatch.Controls [0];
 				spnlDeathMatch.RemoveControl (currControl);
@@ -1271,7 +1271,7 @@ public class GameManager : MonoBehaviour
 		pnlDeathMatch.SetActive (false);
 		pnlGameOver.IsVisible = false;
 
-		if (Constants.DEATHMACH) {
+		if (Constants.DEATHMATCH) {
 			SetupDMGame ();
 		}
 		if (spleggManager == null) {

@@ -387,7 +387,7 @@ public class GunDefinition {
         }
     }
 
-    public static void AddKlipToAll()
+    public static void AddClipToAll()
     {
         foreach (GunDefinition gun in AllGuns)
         {

@@ -31,7 +31,7 @@ public static class Helpers
         return key;
     }
 
-    public static int[] KeyToInInts(string kljuc)
+    public static int[] KeyToInts(string kljuc)
     {
         int xi = int.Parse(kljuc.Substring(0, 3));
         int yi = int.Parse(kljuc.Substring(3, 3));
@@ -285,7 +285,7 @@ public static class Helpers
         return rCountry;
     }
 
-    public static void ClearTerenDana()
+    public static void ClearTerenData()
     {
         terenData.Clear();
     }

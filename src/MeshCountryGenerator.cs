@@ -49,7 +49,7 @@ public class MeshCountryGenerator  {
         foreach (KeyValuePair<string, int> pair in chunk.data)
         {
 
-            int[] data = Helpers.KeyToInInts(pair.Key);
+            int[] data = Helpers.KeyToInts(pair.Key);
             int x = data[0];
             int y = data[1];
             int z = data[2];

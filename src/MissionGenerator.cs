@@ -4,7 +4,7 @@ using System.IO;
 using MiniJSON;
 public class MissionGenerator  {
 	
-	public System.Collections.ArrayList misionObjectivGO;
+	public System.Collections.ArrayList missionObjectiveGO;
 	//*********************************************************
 	/// <summary>
 	/// Mission- niska int od 1 do 11. 

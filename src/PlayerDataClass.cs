@@ -27,7 +27,7 @@ public class PlayerDataClass {
 	/// Builds a fresh instance and copies each field assigned below into it, so later changes to
 	/// the copy leave this record untouched.
 	/// </summary>
-	public PlayerDataClass Constructor() {
+	public PlayerDataClass Copy() {
 		PlayerDataClass temp;
 		temp = new PlayerDataClass();
 		temp.networkPlayer = networkPlayer;

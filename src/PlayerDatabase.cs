@@ -229,7 +229,7 @@ public class PlayerDatabase : MonoBehaviour
 	/// </summary>
 	private void RefreshPanel(GameManager gm)
 	{
-		if (Constants.DEATHMACH)
+		if (Constants.DEATHMATCH)
 			gm.SetDMPanel();
 		else
 			gm.SetTeamMembers();

@@ -151,31 +151,31 @@ public class ServerControl : MonoBehaviour
       switch (Constants.BUILD_IT_VERSION)
       {
          case 1:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                multiplayerWorldID = "builditDM" + tableNum;
             else
                multiplayerWorldID = tableNum + "";
             break;
          case 2:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                multiplayerWorldID = "buildit2DM" + tableNum;
             else
                multiplayerWorldID = tableNum + "";
             break;
          case 3:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                multiplayerWorldID = "buildit3DM" + tableNum;
             else
                multiplayerWorldID = tableNum + "";
             break;
          case 100:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                multiplayerWorldID = "skyblockDM" + tableNum;
             else
                multiplayerWorldID = tableNum + "";
             break;
          default:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                multiplayerWorldID = "builditDM" + tableNum;
             else
                multiplayerWorldID = tableNum + "";
@@ -307,7 +307,7 @@ public class ServerControl : MonoBehaviour
       switch (Constants.BUILD_IT_VERSION)
       {
          case 1:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
             {
                deathMatch = "builditDeathMatch";
                multiplayerWorldID = "builditDM" + tableNumber;
@@ -319,7 +319,7 @@ public class ServerControl : MonoBehaviour
             }
             break;
          case 2:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
             {
                deathMatch = "buildit2DeathMatch";
                multiplayerWorldID = "buildit2DM" + tableNumber;
@@ -331,7 +331,7 @@ public class ServerControl : MonoBehaviour
             }
             break;
          case 3:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
             {
                deathMatch = "buildit3DeathMatch";
                multiplayerWorldID = "buildit3DM" + tableNumber;
@@ -343,7 +343,7 @@ public class ServerControl : MonoBehaviour
             }
             break;
          case 100:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
             {
                deathMatch = "skyblockDeathMatch";
                multiplayerWorldID = "skyblockDM" + tableNumber;
@@ -355,7 +355,7 @@ public class ServerControl : MonoBehaviour
             }
             break;
          default:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
             {
                deathMatch = "builditDeathMatch";
                multiplayerWorldID = "builditDM" + tableNumber;
@@ -388,35 +388,35 @@ public class ServerControl : MonoBehaviour
       switch (Constants.BUILD_IT_VERSION)
       {
          case 1:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                teamNumberd = "builditDM" + tableNumber;
             else
                teamNumberd = tableNumber + "";
             multiplayerWorldID = "buildit" + password;
             break;
          case 2:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                teamNumberd = "buildit2DM" + tableNumber;
             else
                teamNumberd = tableNumber + "";
             multiplayerWorldID = "buildit2" + password;
             break;
          case 3:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                teamNumberd = "buildit3DM" + tableNumber;
             else
                teamNumberd = tableNumber + "";
             multiplayerWorldID = "buildit3" + password;
             break;
          case 100:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                teamNumberd = "skyblockDM" + tableNumber;
             else
                teamNumberd = tableNumber + "";
             multiplayerWorldID = "skyblock" + password;
             break;
          default:
-            if (Constants.DEATHMACH)
+            if (Constants.DEATHMATCH)
                teamNumberd = "builditDM" + tableNumber;
             else
                teamNumberd = tableNumber + "";

@@ -359,7 +359,7 @@ public class SpleggGameManager : MonoBehaviour
 		var lista = new List<Country> ();
 
 		foreach (string key in createdWhileEntering.Keys) {
-			int[] poz = Helpers.KeyToInInts (key);
+			int[] poz = Helpers.KeyToInts (key);
 			Country country = Helpers.CreateCube (poz [0], poz [1], poz [2], createdWhileEntering [key]);
 
 			if (country != null && !lista.Contains (country)) {
@@ -384,7 +384,7 @@ public class SpleggGameManager : MonoBehaviour
 
 		createdWhileEntering.Clear ();
 		changesTerein.Clear ();
-		Helpers.ClearTerenDana ();
+		Helpers.ClearTerenData ();
 
 		creator = null;
 		alreadyCreated = false;

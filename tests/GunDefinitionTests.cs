@@ -29,7 +29,7 @@ public class GunDefinitionTests
 		var frag = Gun("Frag_Grenade");
 		Assert.Equal(new[] { 500, 1000 }, new[] { frag.BulletsNow, frag.BulletsMax });
 		Assert.Equal(3, Gun("AK47").BulletsNow);
-		GunDefinition.AddKlipToAll();
+		GunDefinition.AddClipToAll();
 		Assert.Equal(18, Gun("Glock").BulletsMax);
 		Assert.Equal(60, Gun("AK47").BulletsMax);
 	}

@@ -11,7 +11,7 @@ public class SmallBehaviourTests
 	{
 		World.Start();
 		Assert.Equal("001002030", Helpers.KeyCountry(1, 2, 30));
-		Assert.Equal(new[] { 1, 2, 30 }, Helpers.KeyToInInts("001002030"));
+		Assert.Equal(new[] { 1, 2, 30 }, Helpers.KeyToInts("001002030"));
 		Assert.Equal("001", Helpers.GetCountryID("015000016"));
 		Assert.Equal("213", Helpers.GetCountryID("030016046"));
 		Assert.Equal("230", Helpers.GetCountryIDFromPos(45, 30, 15));
@@ -60,7 +60,7 @@ public class SmallBehaviourTests
 		Assert.Equal(new[] { 0, 0 }, new[] { tiny.x, tinyF.x });
 
 		var p = new PlayerDataClass { networkPlayer = 2, playerName = "Ana", playerKills = 3, playerDead = 1, skinID = 4, isAlive = false, spleggerScore = 9, killedBeforeMe = 1, spleggerScoreInGame = 6 };
-		var copy = p.Constructor();
+		var copy = p.Copy();
 		Assert.Equal(new object[] { 2, "Ana", 3, 1, 4, false, 9, 1, 6 }, new object[] { copy.networkPlayer, copy.playerName, copy.playerKills, copy.playerDead, copy.skinID, copy.isAlive, copy.spleggerScore, copy.killedBeforeMe, copy.spleggerScoreInGame });
 		copy.playerKills = 8;
 		Assert.Equal(3, p.playerKills);
