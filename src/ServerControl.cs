@@ -81,8 +81,8 @@ public class ServerControl : MonoBehaviour
  // Use this for initialization
  void Start()
  {
-    // -1 is SleepTimeout.NeverSleep, which keeps the screen on during play.
-    Screen.sleepTimeout = -1;
+    // Keeps the screen on during play.
+    Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
     Application.targetFrameRate = 30;
     // Versions not listed keep the world id the field was initialised with.

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input and Screen. The host sets the pointer, the touches and the buttons.
+// Stand-in for the Unity engine: Input, Screen and SleepTimeout. The host sets the pointer, the touches and the buttons.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -34,5 +34,10 @@ namespace UnityEngine
 		public static int height { get { return 720; } }
 		public static bool lockCursor { get; set; }
 		public static int sleepTimeout { get; set; }
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
 	}
 }
