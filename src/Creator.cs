@@ -20,10 +20,10 @@ public class Creator
 
 	public Dictionary<int, BlockUVCoordinates> BlockUvCoordinates { get { return m_BlockUVCoordinates; } }
 
-	public Creator(int worldId, Material tmyChunkMaterial, Material tmywaterChunkMaterial)
+	public Creator(int worldId, Material sourceChunkMaterial, Material sourceWaterMaterial)
 	{
-		chunkMaterial = new Material(tmyChunkMaterial);
-		waterMaterial = new Material(tmywaterChunkMaterial);
+		chunkMaterial = new Material(sourceChunkMaterial);
+		waterMaterial = new Material(sourceWaterMaterial);
 		InitializeTextures();
 		meshGenerator = new MeshCountryGenerator();
 		terenParent = GameObject.FindGameObjectWithTag("Teren");
@@ -35,10 +35,10 @@ public class Creator
 
 	}
 
-	public Creator(int worldId, Material tmyChunkMaterial, Material tmywaterChunkMaterial, string allChanges)
+	public Creator(int worldId, Material sourceChunkMaterial, Material sourceWaterMaterial, string allChanges)
 	{
-		chunkMaterial = new Material(tmyChunkMaterial);
-		waterMaterial = new Material(tmywaterChunkMaterial);
+		chunkMaterial = new Material(sourceChunkMaterial);
+		waterMaterial = new Material(sourceWaterMaterial);
 		InitializeTextures();
 		meshGenerator = new MeshCountryGenerator();
 		terenParent = GameObject.FindGameObjectWithTag("Teren");
@@ -48,33 +48,33 @@ public class Creator
 		terenChild.name = "TerenChild";
 		terenChild.transform.parent = terenParent.transform;
 
-		Dictionary<string, int> list = new Dictionary<string, int>();
+		Dictionary<string, int> blocks = new Dictionary<string, int>();
 
 		Dictionary<string, Country> BlockPerCountry = new Dictionary<string, Country>();
 		MissionGenerator missionGenerator = new MissionGenerator(worldId);
 		missionGenerator.LoadFromResources();
 
-		list = missionGenerator.GetTerrain();
+		blocks = missionGenerator.GetTerrain();
 
 
 		SpleggGameManager mng = GameObject.FindObjectOfType<SpleggGameManager>();
 		Dictionary<string, int> CreatedWhileEnteringWorld = mng.GetCreatedListWhileEntering();
 		foreach (string key in CreatedWhileEnteringWorld.Keys)
 		{
-			if (!list.ContainsKey(key))
+			if (!blocks.ContainsKey(key))
 			{
-				list.Add(key, CreatedWhileEnteringWorld[key]);
+				blocks.Add(key, CreatedWhileEnteringWorld[key]);
 			}
 		}
 
 
-		if (list != null)
+		if (blocks != null)
 		{
-			Dictionary<string, object> Dict2 = (Dictionary<string, object>)MiniJSON.Json.Deserialize(allChanges);
+			Dictionary<string, object> changes = (Dictionary<string, object>)MiniJSON.Json.Deserialize(allChanges);
 
-			foreach (string broj in Dict2.Keys)
+			foreach (string broj in changes.Keys)
 			{
-				Dictionary<string, object> brojkaDict = (Dictionary<string, object>)Dict2[broj];
+				Dictionary<string, object> brojkaDict = (Dictionary<string, object>)changes[broj];
 				string vertexKey = string.Empty;
 				int type = 0;
 				if (brojkaDict.ContainsKey("kljuc"))
@@ -85,24 +85,24 @@ public class Creator
 				{
 					type = int.Parse(brojkaDict["value"].ToString());
 				}
-				list[vertexKey] = type;
+				blocks[vertexKey] = type;
 			}
 
 
 
-			foreach (string key in list.Keys)
+			foreach (string key in blocks.Keys)
 			{
 				string newkey = Helpers.GetCountryID(key);
 
 				if (!BlockPerCountry.ContainsKey(newkey))
 				{
-					Country newblock = new Country();
-					newblock.data.Add(key, list[key]);
-					BlockPerCountry.Add(newkey, newblock);
+					Country newCountry = new Country();
+					newCountry.data.Add(key, blocks[key]);
+					BlockPerCountry.Add(newkey, newCountry);
 				}
 				else
 				{
-					BlockPerCountry[newkey].data.Add(key, list[key]);
+					BlockPerCountry[newkey].data.Add(key, blocks[key]);
 				}
 			}
 			foreach (string key in BlockPerCountry.Keys)
@@ -116,7 +116,7 @@ public class Creator
 	}
 	public void CreateTerrain(int tableID)
 	{
-		Dictionary<string, int> list = new Dictionary<string, int>();
+		Dictionary<string, int> blocks = new Dictionary<string, int>();
 
 		Dictionary<string, Country> BlockPerCountry = new Dictionary<string, Country>();
 
@@ -124,7 +124,7 @@ public class Creator
 		MissionGenerator missionGenerator = new MissionGenerator(1);
 		missionGenerator.LoadFromResources();
 
-		list = missionGenerator.GetTerrain();
+		blocks = missionGenerator.GetTerrain();
 		switch (Constants.BUILD_IT_VERSION)
 		{
 			case (int)BUILD_IT_VERSION.BIT_FREE:
@@ -143,30 +143,30 @@ public class Creator
 		Dictionary<string, int> CreatedWhileEnteringWorld = mng.GetCreatedListWhileEntering();
 		foreach (string key in CreatedWhileEnteringWorld.Keys)
 		{
-			if (!list.ContainsKey(key))
+			if (!blocks.ContainsKey(key))
 			{
-				list.Add(key, CreatedWhileEnteringWorld[key]);
+				blocks.Add(key, CreatedWhileEnteringWorld[key]);
 			}
 		}
 
 
-		if (list != null)
+		if (blocks != null)
 		{
 
 
-			foreach (string key in list.Keys)
+			foreach (string key in blocks.Keys)
 			{
 				string newkey = Helpers.GetCountryID(key);
 
 				if (!BlockPerCountry.ContainsKey(newkey))
 				{
-					Country newblock = new Country();
-					newblock.data.Add(key, list[key]);
-					BlockPerCountry.Add(newkey, newblock);
+					Country newCountry = new Country();
+					newCountry.data.Add(key, blocks[key]);
+					BlockPerCountry.Add(newkey, newCountry);
 				}
 				else
 				{
-					BlockPerCountry[newkey].data.Add(key, list[key]);
+					BlockPerCountry[newkey].data.Add(key, blocks[key]);
 				}
 			}
 			foreach (string key in BlockPerCountry.Keys)
@@ -183,11 +183,11 @@ public class Creator
 		}
 	}
 
-	public void CreateMesh(Country cantry)
+	public void CreateMesh(Country country)
 	{
 
-		meshGenerator.GenerateMeshData(cantry, this);
-		CreateChunkGameObjectMesh(cantry);
+		meshGenerator.GenerateMeshData(country, this);
+		CreateChunkGameObjectMesh(country);
 	}
 	void CreateChunkGameObjectMesh(Country country)
 	{

@@ -12,8 +12,6 @@ public static class Helpers
 
     static GameObject weaponPoz = null;
 
-    static string key;
-
     static GameObject blankBox = null;
 
     static Dictionary<string, Country> terenData=new Dictionary<string,Country>();
@@ -27,8 +25,7 @@ public static class Helpers
         string x = tx.ToString("D3");
         string y = ty.ToString("D3");
         string z = tz.ToString("D3");
-        key = x + y + z ;
-        return key;
+        return x + y + z ;
     }
 
     public static int[] KeyToInts(string kljuc)
@@ -41,7 +38,6 @@ public static class Helpers
     
     public static string GetCountryID(string kljuc)
     {
-        string buildJungleKey;
         int xi = int.Parse(kljuc.Substring(0, 3));
         int yi = int.Parse(kljuc.Substring(3, 3));
         int zi = int.Parse(kljuc.Substring(6, 3));
@@ -60,15 +56,12 @@ public static class Helpers
         else if (yi > 15 && yi < 30) { y = "1"; }
         else if (yi >= 30) { y = "3"; }
         else { y = "2"; }
-        buildJungleKey = x+y+z;
-
-        return buildJungleKey;
+        return x+y+z;
         
     }
 
     public static string GetCountryIDFromPos(int tx, int ty, int tz)
     {
-        string buildJungleKey;
         string x;
         if (tx <= 15) { x = "0"; }
         else if (tx > 15 && tx < 30) { x = "1"; }
@@ -84,9 +77,7 @@ public static class Helpers
         else if (ty > 15 && ty < 30) { y = "1"; }
         else if (ty >= 30) { y = "3"; }
         else { y = "2"; }
-        buildJungleKey = x + y + z;
-
-        return buildJungleKey;
+        return x + y + z;
 
     }
 
@@ -192,32 +183,31 @@ public static class Helpers
 
     public static bool IsTransparentCube(int id)
     {
-        bool bit = false;
+        bool isTransparent = false;
         switch (id)
         {
             case 0: //prazan
-                bit = true;
+                isTransparent = true;
                 break;
             case 51: //voda
-                bit = true;
+                isTransparent = true;
                 break;
         }
-        return bit;
+        return isTransparent;
 
     }
 
     public static bool IsWaterAndLava(int idCube)
     {
-        bool bit = false;
-        return bit;
+        return false;
     }
 
-    public static bool CanCreateSide(int idMe, int idNeigbour)
+    public static bool CanCreateSide(int idMe, int idNeighbour)
     {
-        bool bit = false;
-        if (idNeigbour == 0) bit = true;
-        else if ((idMe != idNeigbour) && IsTransparentCube(idNeigbour)) bit = true;
-        return bit;
+        bool canCreate = false;
+        if (idNeighbour == 0) canCreate = true;
+        else if ((idMe != idNeighbour) && IsTransparentCube(idNeighbour)) canCreate = true;
+        return canCreate;
     }
 
     public static void SetDateTime()
@@ -228,9 +218,9 @@ public static class Helpers
     }
 
 
-    public static void SetTerenData(Dictionary<string,Country> dta)
+    public static void SetTerenData(Dictionary<string,Country> data)
     {
-        terenData = dta;
+        terenData = data;
     }
 
 
@@ -243,31 +233,31 @@ public static class Helpers
 
     public static int GetCountryCubeId(int xOfCube, int yOfCube, int zOfCube)
     {
-        int text= 0;
-        string country = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
+        int cubeId= 0;
+        string countryId = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
 
-        if (terenData.ContainsKey(country))
+        if (terenData.ContainsKey(countryId))
         {
-            text = terenData[country].GetCubeID(xOfCube, yOfCube, zOfCube);
+            cubeId = terenData[countryId].GetCubeID(xOfCube, yOfCube, zOfCube);
         }
         
-        return text;
+        return cubeId;
     }
 
     public static Country CreateCube(int xOfCube, int yOfCube, int zOfCube,int id)
     {
         Country rCountry = null;
-        string country = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
-        if (!terenData.ContainsKey(country))
+        string countryId = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
+        if (!terenData.ContainsKey(countryId))
         {
             rCountry = new Country();
-            terenData.Add(country, rCountry);
+            terenData.Add(countryId, rCountry);
         }
 
-        if (terenData[country].GetCubeID(xOfCube, yOfCube, zOfCube) == 0)
+        if (terenData[countryId].GetCubeID(xOfCube, yOfCube, zOfCube) == 0)
         {
-            terenData[country].SetCube(xOfCube, yOfCube, zOfCube, id);
-            rCountry = terenData[country];
+            terenData[countryId].SetCube(xOfCube, yOfCube, zOfCube, id);
+            rCountry = terenData[countryId];
         }
         return rCountry;
     }
@@ -275,11 +265,11 @@ public static class Helpers
     public static Country DeleteCube(int xOfCube, int yOfCube, int zOfCube)
     {
         Country rCountry = null;
-        string country = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
-        if (terenData.ContainsKey(country))
+        string countryId = GetCountryIDFromPos(xOfCube, yOfCube, zOfCube);
+        if (terenData.ContainsKey(countryId))
         {
-            terenData[country].SetCube(xOfCube, yOfCube, zOfCube, 0);
-            rCountry = terenData[country];
+            terenData[countryId].SetCube(xOfCube, yOfCube, zOfCube, 0);
+            rCountry = terenData[countryId];
         }
       
         return rCountry;

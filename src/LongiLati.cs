@@ -35,35 +35,35 @@ public class LongiLati
 
     public void SetNoPhzx(Vector3 position)
     {
-        string x1 = (position.x).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words = x1.Split('.');
-        int x2 = Convert.ToInt32(words[0]);
+        string xText = (position.x).ToString("F9", CultureInfo.InvariantCulture);
+        string[] xParts = xText.Split('.');
+        int xWhole = Convert.ToInt32(xParts[0]);
 
-        string y1 = (position.y).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words1 = y1.Split('.');
-        int y2 = Convert.ToInt32(words1[0]);
+        string yText = (position.y).ToString("F9", CultureInfo.InvariantCulture);
+        string[] yParts = yText.Split('.');
+        int yWhole = Convert.ToInt32(yParts[0]);
 
-        string z1 = (position.z).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words2 = z1.Split('.');
-        int z2 = Convert.ToInt32(words2[0]);
+        string zText = (position.z).ToString("F9", CultureInfo.InvariantCulture);
+        string[] zParts = zText.Split('.');
+        int zWhole = Convert.ToInt32(zParts[0]);
 
-        Set(x2, y2, z2);
+        Set(xWhole, yWhole, zWhole);
     }
 
     public void SetNoPhzx(float xT, float yT, float zT)
     {
-        string x1 = (xT).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words = x1.Split('.');
-        int x2 = Convert.ToInt32(words[0]);
+        string xText = (xT).ToString("F9", CultureInfo.InvariantCulture);
+        string[] xParts = xText.Split('.');
+        int xWhole = Convert.ToInt32(xParts[0]);
 
-        string y1 = (yT).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words1 = y1.Split('.');
-        int y2 = Convert.ToInt32(words1[0]);
+        string yText = (yT).ToString("F9", CultureInfo.InvariantCulture);
+        string[] yParts = yText.Split('.');
+        int yWhole = Convert.ToInt32(yParts[0]);
 
-        string z1 = (zT).ToString("F9", CultureInfo.InvariantCulture);
-        string[] words2 = z1.Split('.');
-        int z2 = Convert.ToInt32(words2[0]);
+        string zText = (zT).ToString("F9", CultureInfo.InvariantCulture);
+        string[] zParts = zText.Split('.');
+        int zWhole = Convert.ToInt32(zParts[0]);
 
-        Set(x2, y2, z2);
+        Set(xWhole, yWhole, zWhole);
     }
 }

@@ -49,15 +49,15 @@ public class MeshCountryGenerator  {
         foreach (KeyValuePair<string, int> pair in chunk.data)
         {
 
-            int[] data = Helpers.KeyToInts(pair.Key);
-            int x = data[0];
-            int y = data[1];
-            int z = data[2];
+            int[] coordinates = Helpers.KeyToInts(pair.Key);
+            int x = coordinates[0];
+            int y = coordinates[1];
+            int z = coordinates[2];
 
             int up = 0, front = 0, right = 0, down = 0, left = 0, back = 0;
-            int checkMesh =0;
-            checkMesh = CanInstantiateMesh(chunk, x, y, z, ref left, ref right, ref front, ref back, ref up, ref down);
-            if (checkMesh!=0)
+            int cubeType =0;
+            cubeType = CanInstantiateMesh(chunk, x, y, z, ref left, ref right, ref front, ref back, ref up, ref down);
+            if (cubeType!=0)
                 index = CreateDataMeshForBlock(chunk, x, y, z, index, left, right, front, back, up, down);
         }
     }

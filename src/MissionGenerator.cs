@@ -9,7 +9,7 @@ public class MissionGenerator  {
 	/// <summary>
 	/// Mission- niska int od 1 do 11. 
 	/// </summary>
-	private int missionName = 1;
+	private int missionNumber = 1;
 	/// <summary>
 	/// Name of the mission start file.
 	/// </summary>
@@ -21,13 +21,13 @@ public class MissionGenerator  {
 	/// <summary>
 	/// Initializes a new instance of the <see cref="MissionGenerator"/> class.
 	/// </summary>
-	/// <param name='nameOfMission'>
-    /// Name of the mission start file.
+	/// <param name='numberOfMission'>
+    /// Number of the mission, 1 to 11.
 	/// </param>
-	public MissionGenerator(int nameOfMission)
+	public MissionGenerator(int numberOfMission)
 	{
-		missionName = nameOfMission;
-		fileMissionStart = Application.dataPath + "/"+ "Start_"+missionName + ".txt";
+		missionNumber = numberOfMission;
+		fileMissionStart = Application.dataPath + "/"+ "Start_"+missionNumber + ".txt";
 		
 	}
 	
@@ -35,50 +35,50 @@ public class MissionGenerator  {
 	public void LoadMission()
 	{
 		
-        fileMissionStart = Application.dataPath + "/"+ "Start_"+missionName + ".txt";
+        fileMissionStart = Application.dataPath + "/"+ "Start_"+missionNumber + ".txt";
 	
-		GameObject first = null;
-		switch (missionName)
+		GameObject missionStartGO = null;
+		switch (missionNumber)
 		{
 			
 		case 1:
-			first = (GameObject)Resources.Load("Teren/teren I", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren I", typeof(GameObject));
 			break;
 		case 2:
-			first = (GameObject)Resources.Load("Teren/teren II", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren II", typeof(GameObject));
 			break;
 		case 3:
-			first = (GameObject)Resources.Load("Teren/teren III", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren III", typeof(GameObject));
 			break;
 		case 4:
-			first = (GameObject)Resources.Load("Teren/teren IV", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren IV", typeof(GameObject));
 			break;
 		case 5:
-			first = (GameObject)Resources.Load("Teren/teren V", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren V", typeof(GameObject));
 			break;
 		case 6:
-			first = (GameObject)Resources.Load("Teren/teren VI", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren VI", typeof(GameObject));
 			break;	
 		case 7:
-			first = (GameObject)Resources.Load("Teren/teren VII", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren VII", typeof(GameObject));
 			break;
 		case 8:
-			first = (GameObject)Resources.Load("Teren/teren VIII", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren VIII", typeof(GameObject));
 			break;
 		case 9:
-			first = (GameObject)Resources.Load("Teren/teren IX", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren IX", typeof(GameObject));
 			break;	
 		case 10:
-			first = (GameObject)Resources.Load("Teren/teren X", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren X", typeof(GameObject));
 			break;
 		case 11:
-			first = (GameObject)Resources.Load("Teren/teren 11", typeof(GameObject));
+			missionStartGO = (GameObject)Resources.Load("Teren/teren 11", typeof(GameObject));
 			break;
 		default:
 			break;
 		}
 		
-		BreakStart(first);
+		BreakStart(missionStartGO);
 		Flush();
 	}
 	private void BreakStart(GameObject missionStartGO)
@@ -88,9 +88,9 @@ public class MissionGenerator  {
 		 for (int index = 0; index <childCount; index++)
 		 {
 			 GameObject child = missionStartGO.transform.GetChild(index).gameObject;
-			 string keyz =Helpers.KeyCountry(Mathf.RoundToInt(child.transform.localPosition.x),Mathf.RoundToInt(child.transform.localPosition.y),Mathf.RoundToInt(child.transform.localPosition.z));
-			 if (!missionStart.ContainsKey(keyz))
-				 missionStart.Add(keyz,int.Parse(child.name));
+			 string key =Helpers.KeyCountry(Mathf.RoundToInt(child.transform.localPosition.x),Mathf.RoundToInt(child.transform.localPosition.y),Mathf.RoundToInt(child.transform.localPosition.z));
+			 if (!missionStart.ContainsKey(key))
+				 missionStart.Add(key,int.Parse(child.name));
 		}
 	}
 	public Dictionary<string,int> GetTerrain()
@@ -136,7 +136,7 @@ public class MissionGenerator  {
 	public void LoadFromResources()
 	 {
 		 
-		fileMissionStart = "TerenData/Start_" +missionName ;
+		fileMissionStart = "TerenData/Start_" +missionNumber ;
 		TextAsset missionStartTA = Resources.Load(fileMissionStart,
                                           typeof(TextAsset)) as TextAsset; 
 		string line = string.Empty;
@@ -177,7 +177,7 @@ public class MissionGenerator  {
 			missionStartSW = File.CreateText(fileMissionStart); 
 			
 			if (missionStartSW == null)
-				Debug.LogWarning("Opening file for writing failed: " + missionName);   
+				Debug.LogWarning("Opening file for writing failed: " + missionNumber);   
 			Dictionary<string,object> dict = new Dictionary<string, object>();
 			Dictionary<string,object> dictItem = new Dictionary<string, object>();		
 			

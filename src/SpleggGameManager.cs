@@ -46,7 +46,7 @@ public class SpleggGameManager : MonoBehaviour
 	/// Collects the JSON pieces received from the server. OnJoinCheck empties it before each
 	/// request, so pieces of an earlier answer don't mix in.
 	/// </summary>
-	private string jsonSplited = string.Empty;
+	private string jsonSplit = string.Empty;
 
 	public Creator Creator {
 		get {
@@ -140,7 +140,7 @@ public class SpleggGameManager : MonoBehaviour
 	/// </summary>
 	public void OnJoinCheck ()
 	{
-		jsonSplited = string.Empty;
+		jsonSplit = string.Empty;
 		// Sends this player's own id so that it can pick out the server's answer, which is
 		// broadcast to all peers.
 		networkView.RPC ("CallOnServerDataChanges", RPCMode.Server, Network.player);
@@ -231,20 +231,20 @@ public class SpleggGameManager : MonoBehaviour
 
 		returnValue = Json.Serialize (options);
 
-		int tm = 0;
+		int pieceCount = 0;
 		// Pieces hold 4050 characters. The count is the integer part of length / 4050, plus one
-		// when a fraction remains. So 10000 characters give 2.469 and tm = 3, exactly 8100 give tm
-		// = 2, and 3000 give 0.74 and tm = 1.
+		// when a fraction remains. So 10000 characters give 2.469 and pieceCount = 3, exactly 8100
+		// give pieceCount = 2, and 3000 give 0.74 and pieceCount = 1.
 		float size = 4050; // max je 4080, ali hocu da bude 0 na 1000
 		float currentSize = returnValue.Length;
 
 		if (currentSize > 0) {
-			string telo = ((float)(currentSize / size)).ToString (System.Globalization.CultureInfo.InvariantCulture);
+			string telo = (currentSize / size).ToString (System.Globalization.CultureInfo.InvariantCulture);
 			string[] parts = telo.Split ('.');
-			tm = Convert.ToInt32 (parts [0]);
+			pieceCount = Convert.ToInt32 (parts [0]);
 
 			if (parts.Length > 1) {
-				tm++;
+				pieceCount++;
 			}
 		}
 
@@ -256,18 +256,18 @@ public class SpleggGameManager : MonoBehaviour
 
 		// A single piece is sent with part 0, which tells the receiver it is the last one and the
 		// level can be built.
-		if (tm <= 1) {
+		if (pieceCount <= 1) {
 			networkView.RPC ("ReciveChangesFromServer", RPCMode.Others, player, Constants.level_Number, returnValue, levelTimer, 0, Constants.IS_GAME_FINISHED);
 		} else {
-			string[] povratak = new string[tm];
+			string[] povratak = new string[pieceCount];
 
-			// Every piece but the last carries tm - j as its part number, counting down, and the
+			// Every piece but the last carries pieceCount - j as its part number, counting down, and the
 			// last carries 0. For 10000 characters, pieces of 4050, 4050 and 1900 characters go
 			// out with parts 3, 2 and 0.
-			for (int j = 0; j < tm; j++) {
-				if (j < tm - 1) {
+			for (int j = 0; j < pieceCount; j++) {
+				if (j < pieceCount - 1) {
 					povratak [j] = returnValue.Substring ((int)(j * size), (int)size);
-					networkView.RPC ("ReciveChangesFromServer", RPCMode.Others, player, Constants.level_Number, povratak [j], levelTimer, tm - j, Constants.IS_GAME_FINISHED);
+					networkView.RPC ("ReciveChangesFromServer", RPCMode.Others, player, Constants.level_Number, povratak [j], levelTimer, pieceCount - j, Constants.IS_GAME_FINISHED);
 				}
 				else {
 					povratak [j] = returnValue.Substring ((int)(j * size), (int)(currentSize - j * size));
@@ -289,7 +289,7 @@ public class SpleggGameManager : MonoBehaviour
 		Debug.Log("vratio info");
 		if (player == Network.player) {
 			Constants.IS_GAME_FINISHED = isfinished;
-			jsonSplited += allBlocksString;
+			jsonSplit += allBlocksString;
 
 			if (part == 0) {
 				if (gameManager == null) {
@@ -300,7 +300,7 @@ public class SpleggGameManager : MonoBehaviour
 
 				gameManager.LevelTimer = timeSinceStart;
 				Constants.level_Number = lvlNum;
-				CreateLevel (1, jsonSplited);
+				CreateLevel (1, jsonSplit);
 			}
 		}
 	}
