@@ -133,9 +133,9 @@ public class GUIMain : MonoBehaviour
 							// two addresses give "[a:port b:port ]".
 							string iptext = "[";
 							
-							foreach(string arrItem in host.ip)
+							foreach(string address in host.ip)
 							{
-								iptext = iptext + arrItem + ":" + host.port + " ";
+								iptext = iptext + address + ":" + host.port + " ";
 							}
 							
 							iptext = iptext + "]";
@@ -194,10 +194,9 @@ public class GUIMain : MonoBehaviour
 				if(roomsOnPasswordWorld.Count != 0)
 				{
 					//if found any game rooms display a button foreach of them
-					ArrayList hosts = roomsOnPasswordWorld;
 					int counter =0;
 					
-					foreach(HostData host in hosts)
+					foreach(HostData host in roomsOnPasswordWorld)
 					{
 						counter += 1;
 						if(GUI.Button(new Rect(Screen.width / 3, 30 + buttonHeight * counter, buttonWidth, buttonHeight), host.gameName.ToString()))

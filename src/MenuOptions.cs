@@ -19,8 +19,8 @@ public class MenuOptions : MonoBehaviour
             con.IsVisible = (value == 1) ? true : false;
             if (value == 1)
             {
-                ServerControl vsControl = FindObjectOfType(typeof(ServerControl)) as ServerControl;
-                vsControl.ShowChat();
+                ServerControl serverControl = FindObjectOfType(typeof(ServerControl)) as ServerControl;
+                serverControl.ShowChat();
             }
             else
             {

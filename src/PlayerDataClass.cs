@@ -28,17 +28,17 @@ public class PlayerDataClass {
 	/// the copy leave this record untouched.
 	/// </summary>
 	public PlayerDataClass Copy() {
-		PlayerDataClass temp;
-		temp = new PlayerDataClass();
-		temp.networkPlayer = networkPlayer;
-		temp.playerName = playerName;
-		temp.playerKills = playerKills;
-		temp.playerDead = playerDead;
-		temp.skinID = skinID;
-		temp.isAlive = isAlive;
-		temp.spleggerScore = spleggerScore;
-		temp.killedBeforeMe = killedBeforeMe;
-		temp.spleggerScoreInGame = spleggerScoreInGame;
-		return temp;
+		PlayerDataClass copy;
+		copy = new PlayerDataClass();
+		copy.networkPlayer = networkPlayer;
+		copy.playerName = playerName;
+		copy.playerKills = playerKills;
+		copy.playerDead = playerDead;
+		copy.skinID = skinID;
+		copy.isAlive = isAlive;
+		copy.spleggerScore = spleggerScore;
+		copy.killedBeforeMe = killedBeforeMe;
+		copy.spleggerScoreInGame = spleggerScoreInGame;
+		return copy;
 	}
 }

@@ -52,9 +52,9 @@ public class Room : MonoBehaviour {
 	/// <summary>
 	/// Sets the df. Dependency na df
 	/// </summary>
-	/// <param name="tmpbtnDFComponent">Tmpbtn DFC omponent.</param>
-	public void SetdfComponent(dfComponentMemberInfo tmpbtnDFComponent){
-		btnDFComponent = tmpbtnDFComponent;
+	/// <param name="component">The df component.</param>
+	public void SetdfComponent(dfComponentMemberInfo component){
+		btnDFComponent = component;
 	}
 
 	/// <summary>

@@ -60,7 +60,7 @@ public class ServerControl : MonoBehaviour
   /// </summary>
   private bool roomLocalDelayPassed;
 
-  private bool alreadeyAwaked = false;
+  private bool alreadyAwaked = false;
     // Use this for initialization
     void Awake()
     {
@@ -71,9 +71,9 @@ public class ServerControl : MonoBehaviour
      // Keeps this object across scene loads, so it has to be destroyed explicitly when the session
      // ends.
      DontDestroyOnLoad(this);
-     if (!alreadeyAwaked)
+     if (!alreadyAwaked)
      {
-        alreadeyAwaked = true;
+        alreadyAwaked = true;
         ResetIP();
      }
     }
@@ -242,8 +242,7 @@ public class ServerControl : MonoBehaviour
      {
         if (MasterServer.PollHostList().Length != 0)
         {
-           int counterList = MasterServer.PollHostList().Length;
-           HostData[] data = new HostData[counterList];
+           HostData[] data = new HostData[MasterServer.PollHostList().Length];
            int counterData = 0;
            foreach (HostData element in MasterServer.PollHostList())
            {
@@ -281,14 +280,14 @@ public class ServerControl : MonoBehaviour
       CancelInvoke("CreateGlobalRoomCoopAfterDelay");
     // Takes the first host with a free slot in list order. With rooms at 4/4 and 2/4 it joins the
     // second; if every room is full, the same fallback as the timeout runs.
-    var roomNew = hosts.FirstOrDefault(g => g.connectedPlayers < g.playerLimit);
-    if(roomNew == null)
+    var freeRoom = hosts.FirstOrDefault(g => g.connectedPlayers < g.playerLimit);
+    if(freeRoom == null)
     {
        dFGUIManager.TeamFromGlobalRooms();
     }
     else
     {
-     dFGUIManager.JoinTeam(roomNew);
+     dFGUIManager.JoinTeam(freeRoom);
     }
    }
 
@@ -463,9 +462,9 @@ public class ServerControl : MonoBehaviour
   /// Must be set before a game level loads on a client, because OnLevelWasLoaded connects to this
   /// host.
   /// </summary>
-  public void SetHostData(HostData hData)
+  public void SetHostData(HostData hostData)
   {
-    roomHostData = hData;
+    roomHostData = hostData;
   }
 
    void OnApplicationPause(bool paused)
@@ -587,9 +586,9 @@ public class ServerControl : MonoBehaviour
 
  void OnLevelWasLoaded()
  {
-   int value = GameObject.FindGameObjectWithTag("Gui").GetComponent<dfInputManager>().levelNumber;
+   int levelNumber = GameObject.FindGameObjectWithTag("Gui").GetComponent<dfInputManager>().levelNumber;
    // A level number above 0 means a game level.
-   if (value > 0)
+   if (levelNumber > 0)
     {
       
        // A null gameManager marks the first game level since this controller took over, so only
@@ -635,13 +634,13 @@ public class ServerControl : MonoBehaviour
       locations = GetStringForResponse(www.text).listFromJsonMiniJSON();
       // Each element is cast to a dictionary, and an element of another type throws into the
       // catch. If several entries arrive, the last one wins.
-      foreach (Dictionary<string, object> ht in locations)
+      foreach (Dictionary<string, object> location in locations)
       {
-         Ip = ht["Ip"] != null ? ht["Ip"].ToString().Trim() : string.Empty;
-         City = ht["City"] != null ? ht["City"].ToString().Trim() : string.Empty;
+         Ip = location["Ip"] != null ? location["Ip"].ToString().Trim() : string.Empty;
+         City = location["City"] != null ? location["City"].ToString().Trim() : string.Empty;
          // double.Parse throws on a missing value, and the catch only logs it.
-         Longitude = double.Parse(ht["Longitude"] != null ? ht["Longitude"].ToString().Trim() : string.Empty);
-         Latitude = double.Parse(ht["Latitude"] != null ? ht["Latitude"].ToString().Trim() : string.Empty);
+         Longitude = double.Parse(location["Longitude"] != null ? location["Longitude"].ToString().Trim() : string.Empty);
+         Latitude = double.Parse(location["Latitude"] != null ? location["Latitude"].ToString().Trim() : string.Empty);
       }
 
    }
@@ -666,25 +665,23 @@ public class ServerControl : MonoBehaviour
       List<double> results = new List<double>();
       List<object> servers = new List<object>();
       servers = GetStringForResponse(www.text).listFromJsonMiniJSON();
-      foreach (Dictionary<string, object> ht in servers)
+      foreach (Dictionary<string, object> server in servers)
       {
-         string serverName = ht["Country"] != null ? ht["Country"].ToString().Trim() : string.Empty;
-         string serverIp = ht["Ip"] != null ? ht["Ip"].ToString().Trim() : string.Empty;
-         string serverPort = ht["Port"] != null ? ht["Port"].ToString().Trim() : string.Empty;
-         double serverLatitude = double.Parse(ht["Latitude"] != null ? ht["Latitude"].ToString().Trim() : string.Empty);
-         double serverLongitude = double.Parse(ht["Longitude"] != null ? ht["Longitude"].ToString().Trim() : string.Empty);
+         string serverName = server["Country"] != null ? server["Country"].ToString().Trim() : string.Empty;
+         string serverIp = server["Ip"] != null ? server["Ip"].ToString().Trim() : string.Empty;
+         string serverPort = server["Port"] != null ? server["Port"].ToString().Trim() : string.Empty;
+         double serverLatitude = double.Parse(server["Latitude"] != null ? server["Latitude"].ToString().Trim() : string.Empty);
+         double serverLongitude = double.Parse(server["Longitude"] != null ? server["Longitude"].ToString().Trim() : string.Empty);
 
          // Distance from the device to this server in kilometres.
          double result = distance(Latitude, Longitude, serverLatitude, serverLongitude, 'K');
          results.Add(result);
 
-          string serverIpTemporary = serverIp;
-          string serverPortTemporary = serverPort;
           // The server's address is stored in PlayerPrefs under its distance text, so the minimum
           // found later maps back to its address and port. For example, distance 120.5 stores the
           // keys "120.5" and "120.5port".
-          PlayerPrefs.SetString(result.ToString(), serverIpTemporary);
-          PlayerPrefs.SetString(result.ToString() + "port", serverPortTemporary);
+          PlayerPrefs.SetString(result.ToString(), serverIp);
+          PlayerPrefs.SetString(result.ToString() + "port", serverPort);
 
       }
 
@@ -762,8 +759,7 @@ public class ServerControl : MonoBehaviour
         /// </summary>
         private double MinValue(double[] values)
         {
-            var length = values.Length;
-            if (length <= 0)
+            if (values.Length <= 0)
             {
                 return 0;
             }
@@ -793,12 +789,12 @@ private void GetLocation()
    try
    {
    locations = GetStringForResponse(myXml.InnerXml).listFromJsonMiniJSON();
-      foreach (Dictionary<string, object> ht in locations)
+      foreach (Dictionary<string, object> location in locations)
       {
-       Ip = ht["Ip"] != null ? ht["Ip"].ToString().Trim() : string.Empty;
-       City = ht["City"] != null ? ht["City"].ToString().Trim() : string.Empty;
-         Longitude = double.Parse(ht["Longitude"] != null ? ht["Longitude"].ToString().Trim() : string.Empty);
-         Latitude = double.Parse(ht["Latitude"] != null ? ht["Latitude"].ToString().Trim() : string.Empty);
+       Ip = location["Ip"] != null ? location["Ip"].ToString().Trim() : string.Empty;
+       City = location["City"] != null ? location["City"].ToString().Trim() : string.Empty;
+         Longitude = double.Parse(location["Longitude"] != null ? location["Longitude"].ToString().Trim() : string.Empty);
+         Latitude = double.Parse(location["Latitude"] != null ? location["Latitude"].ToString().Trim() : string.Empty);
 
       }
    }
