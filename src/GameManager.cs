@@ -21,7 +21,7 @@ public class GameManager : MonoBehaviour
 	public bool isSinglePlayer;
 	public dfSprite sprtCross;
 	public bool timerRunning;
-	private bool stoped;
+	private bool stopped;
 	public dfLabel lblTimer;
 	private bool canStartCountdown;
 	public dfLabel lblSpleggersLeft;
@@ -344,11 +344,11 @@ public class GameManager : MonoBehaviour
 	IEnumerator StartDayNight (bool sunrise)
 	{
 		if (sunrise) {
-			float min = 0.6f;
-			while (min < 2f) {
-				min += 0.2f;
+			float brightness = 0.6f;
+			while (brightness < 2f) {
+				brightness += 0.2f;
 				for (int i = 0; i < decal8Materials.Length; i++) {
-					decal8Materials [i].SetFloat ("_Brightness", min);
+					decal8Materials [i].SetFloat ("_Brightness", brightness);
 				} 
 				yield return new WaitForSeconds(5f);
 			}
@@ -361,11 +361,11 @@ public class GameManager : MonoBehaviour
 			mesec.renderer.material = Resources.Load ("Mesec/sunce",typeof(Material)) as Material;
 			sAround.rotateForward = true;
 		} else {
-			float max = 2f;
-			while (max > 0.6f) {
-				max -= 0.2f;
+			float brightness = 2f;
+			while (brightness > 0.6f) {
+				brightness -= 0.2f;
 				for (int i = 0; i < decal8Materials.Length; i++) {
-					decal8Materials [i].SetFloat ("_Brightness", max);
+					decal8Materials [i].SetFloat ("_Brightness", brightness);
 				}
 				yield return new WaitForSeconds(10f);
 			}
@@ -508,8 +508,8 @@ public class GameManager : MonoBehaviour
         
 		Helpers.SetShooter (shooter);
 
-		GameObject mainCamera = shooter.transform.FindChild ("Main Camera").gameObject;
-		Helpers.SetMainCameraGO( mainCamera );
+		GameObject mainCameraObject = shooter.transform.FindChild ("Main Camera").gameObject;
+		Helpers.SetMainCameraGO( mainCameraObject );
         
 		HealthAndDamage healthAndDamage = shooter.GetComponent<HealthAndDamage> ();
 		animController = shooter.GetComponent<AnimationController> ();
@@ -526,10 +526,10 @@ public class GameManager : MonoBehaviour
 		Player = shooter;
 
 
-		Helpers.SetMainCamera (mainCamera.camera);
-		MainCamera = mainCamera.camera;
+		Helpers.SetMainCamera (mainCameraObject.camera);
+		MainCamera = mainCameraObject.camera;
 		
-		mainCamera.camera.fieldOfView = 40;
+		mainCameraObject.camera.fieldOfView = 40;
 
 		audioCamera = MainCamera.GetComponent<CameraAudio> ();
 		playerMotor = shooter.GetComponent<CharacterMotorCS> ();
@@ -569,8 +569,8 @@ public class GameManager : MonoBehaviour
         
 		Helpers.SetShooter (shooter);
 
-		GameObject mainCamera = shooter.transform.FindChild ("Main Camera").gameObject;
-		Helpers.SetMainCameraGO(mainCamera );
+		GameObject mainCameraObject = shooter.transform.FindChild ("Main Camera").gameObject;
+		Helpers.SetMainCameraGO(mainCameraObject );
         
 		HealthAndDamage healthAndDamage = shooter.GetComponent<HealthAndDamage> ();
 		animController = shooter.GetComponent<AnimationController> ();
@@ -587,9 +587,9 @@ public class GameManager : MonoBehaviour
 		Player = shooter;
 
 
-		Helpers.SetMainCamera (mainCamera.camera);
-		mainCamera.camera.fieldOfView = 40;
-		MainCamera = mainCamera.camera;
+		Helpers.SetMainCamera (mainCameraObject.camera);
+		mainCameraObject.camera.fieldOfView = 40;
+		MainCamera = mainCameraObject.camera;
 
 		audioCamera = MainCamera.GetComponent<CameraAudio> ();
 		playerMotor = shooter.GetComponent<CharacterMotorCS> ();
@@ -637,61 +637,61 @@ public class GameManager : MonoBehaviour
 
 	private Material GetAvatarMaterial (int skinID)
 	{
-		Material all;
+		Material material;
 		switch (skinID) {
 		case -1:
-			all = Resources.Load ("AvatarSkins/skinHited",typeof(Material)) as Material;
+			material = Resources.Load ("AvatarSkins/skinHited",typeof(Material)) as Material;
 			break;
 		case 0:
-			all = Resources.Load("AvatarSkins/skin0",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin0",typeof(Material)) as Material;
 			break;
 		case 1:
-			all = Resources.Load("AvatarSkins/skin1",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin1",typeof(Material)) as Material;
 			break;
 		case 2:
-			all = Resources.Load("AvatarSkins/skin2",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin2",typeof(Material)) as Material;
 			break;
 		case 3:
-			all = Resources.Load("AvatarSkins/skin3",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin3",typeof(Material)) as Material;
 			break;
 		case 4:
-			all = Resources.Load("AvatarSkins/skin4",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin4",typeof(Material)) as Material;
 			break;
 		case 5:
-			all = Resources.Load("AvatarSkins/skin5",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin5",typeof(Material)) as Material;
 			break;
 		case 6:
-			all = Resources.Load("AvatarSkins/skin6",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin6",typeof(Material)) as Material;
 			break;
 		case 7:
-			all = Resources.Load("AvatarSkins/skin7",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin7",typeof(Material)) as Material;
 			break;
 		case 8:
-			all = Resources.Load("AvatarSkins/skin8",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin8",typeof(Material)) as Material;
 			break;
 		case 9:
-			all = Resources.Load("AvatarSkins/skin9",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin9",typeof(Material)) as Material;
 			break;
 		case 10:
-			all = Resources.Load("AvatarSkins/skin10",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin10",typeof(Material)) as Material;
 			break;
 		case 11:
-			all = Resources.Load("AvatarSkins/skin11",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin11",typeof(Material)) as Material;
 			break;
 		case 12:
-			all = Resources.Load("AvatarSkins/skin12",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin12",typeof(Material)) as Material;
 			break;
 		case 13:
-			all = Resources.Load("AvatarSkins/skin13",typeof(Material)) as Material;
+			material = Resources.Load("AvatarSkins/skin13",typeof(Material)) as Material;
 			break;
 		case 14:
-			all = Resources.Load ("AvatarSkins/skin14",typeof(Material)) as Material;
+			material = Resources.Load ("AvatarSkins/skin14",typeof(Material)) as Material;
 			break;
 		default:
-			all = Resources.Load ("AvatarSkins/skin0",typeof(Material)) as Material;
+			material = Resources.Load ("AvatarSkins/skin0",typeof(Material)) as Material;
 			break;
 		}
-		return all;
+		return material;
 	}
 
 	public Vector3 GetSpawnPosition ()
@@ -927,7 +927,7 @@ public class GameManager : MonoBehaviour
 			LevelTimer=150;
 		}
 		timerRunning = true;
-		stoped = false;
+		stopped = false;
 		Helpers.GetShooter().GetComponent<AnimationController> ().ResetCountry ();
 		BackToArena ();
 
@@ -954,7 +954,7 @@ public class GameManager : MonoBehaviour
 			LevelTimer=150;
 		}
 		timerRunning = true;
-		stoped = false;
+		stopped = false;
 		Helpers.GetShooter().GetComponent<AnimationController> ().ResetCountry ();
 		BackToArena ();
 
@@ -1001,39 +1001,39 @@ public class GameManager : MonoBehaviour
 
 		foreach (PlayerDataClass onePlayer in playersInRoom) {
 			if (onePlayer.playerTeam == 1) {
-				dfPanel dfP = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
-				spnlRedTeam.AddControl (dfP);
-				dfP.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
-				dfP.Width = spnlRedTeam.Width - 19;
+				dfPanel playerPanel = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
+				spnlRedTeam.AddControl (playerPanel);
+				playerPanel.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
+				playerPanel.Width = spnlRedTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-					dfP.BackgroundColor = Color.yellow;
-					player = dfP;
+					playerPanel.BackgroundColor = Color.yellow;
+					player = playerPanel;
 				}
 			} else if (onePlayer.playerTeam == 2) {
-				dfPanel dfP = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
-				spnlBlueTeam.AddControl (dfP);
-				dfP.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
-				dfP.Width = spnlBlueTeam.Width - 19;
+				dfPanel playerPanel = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
+				spnlBlueTeam.AddControl (playerPanel);
+				playerPanel.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
+				playerPanel.Width = spnlBlueTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-					dfP.BackgroundColor = Color.yellow;
-					player = dfP;
+					playerPanel.BackgroundColor = Color.yellow;
+					player = playerPanel;
 				}
 			} else { //Team neutralna
-				dfPanel dfP = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
-				spnlNeutralTeam.AddControl (dfP);
-				dfP.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
-				dfP.Width = spnlNeutralTeam.Width - 19;
+				dfPanel playerPanel = ((GameObject)Instantiate (playerInTeam.gameObject)).GetComponent<dfPanel> ();
+				spnlNeutralTeam.AddControl (playerPanel);
+				playerPanel.gameObject.GetComponent<Drag_PlayerLabel> ().SetPlayerName (this, onePlayer.playerName, onePlayer.networkPlayer);
+				playerPanel.Width = spnlNeutralTeam.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-					dfP.BackgroundColor = Color.yellow;
-					player = dfP;
+					playerPanel.BackgroundColor = Color.yellow;
+					player = playerPanel;
 				}
 			}
 		}
 	} 
 
-	public void ChangeTeam (int player, int stop)
+	public void ChangeTeam (int player, int team)
 	{
-		pDatabase.ChangeTeam (player, stop);
+		pDatabase.ChangeTeam (player, team);
 	}
 
 
@@ -1175,13 +1175,12 @@ public class GameManager : MonoBehaviour
 				Destroy (currControl.gameObject);
 			}
 			foreach (PlayerDataClass onePlayer in sortedList) {
-				dfLabel dfP = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
-				string playerName = onePlayer.playerName;
-				dfP.Text = string.Format ("{0,-15}{1,2}", playerName, onePlayer.drawScoreInGame.ToString ());
-				spnlDeathMatch.AddControl (dfP); 
-				dfP.Width = spnlDeathMatch.Width - 19;
+				dfLabel playerLabel = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
+				playerLabel.Text = string.Format ("{0,-15}{1,2}", onePlayer.playerName, onePlayer.drawScoreInGame.ToString ());
+				spnlDeathMatch.AddControl (playerLabel); 
+				playerLabel.Width = spnlDeathMatch.Width - 19;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-					dfP.BackgroundColor = Color.yellow;
+					playerLabel.BackgroundColor = Color.yellow;
 				}
 			}
 
@@ -1191,14 +1190,13 @@ public class GameManager : MonoBehaviour
 				Destroy (currControl.gameObject);
 			}
 			foreach (PlayerDataClass onePlayer in sortedList) {
-				dfLabel dfP = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
-				string playerName = onePlayer.playerName;
-				dfP.Text = string.Format ("{0,-15}{1,2}", playerName, onePlayer.drawScoreInGame.ToString ());
-				spnlPoints.AddControl (dfP);
-				dfP.Width = spnlPoints.Width - 19;
-				dfP.BackgroundColor = Color.grey;
+				dfLabel playerLabel = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
+				playerLabel.Text = string.Format ("{0,-15}{1,2}", onePlayer.playerName, onePlayer.drawScoreInGame.ToString ());
+				spnlPoints.AddControl (playerLabel);
+				playerLabel.Width = spnlPoints.Width - 19;
+				playerLabel.BackgroundColor = Color.grey;
 				if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-					dfP.Color = Color.yellow;
+					playerLabel.Color = Color.yellow;
 				}
 			}
 		} else {
@@ -1214,22 +1212,20 @@ public class GameManager : MonoBehaviour
 			}
 			foreach (PlayerDataClass onePlayer in sortedList) {
 				if (onePlayer.playerTeam == 1) {
-					dfLabel dfP = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
-					string playerName = onePlayer.playerName;
-					dfP.Text = string.Format ("{0,-15}{1,2}", playerName, onePlayer.spleggerScoreInGame.ToString ());
-					spnlScoreRed.AddControl (dfP);
-					dfP.Width = spnlScoreRed.Width - 19;
+					dfLabel playerLabel = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
+					playerLabel.Text = string.Format ("{0,-15}{1,2}", onePlayer.playerName, onePlayer.spleggerScoreInGame.ToString ());
+					spnlScoreRed.AddControl (playerLabel);
+					playerLabel.Width = spnlScoreRed.Width - 19;
 					if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-						dfP.BackgroundColor = Color.yellow;
+						playerLabel.BackgroundColor = Color.yellow;
 					}
 				} else {
-					dfLabel dfP = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
-					string playerName = onePlayer.playerName;
-					dfP.Text = string.Format ("{0,-15}{1,2}", playerName, onePlayer.spleggerScoreInGame.ToString ());
-					spnlScoreBlue.AddControl (dfP);
-					dfP.Width = spnlScoreBlue.Width - 19;
+					dfLabel playerLabel = ((GameObject)Instantiate (lblPNameDM.gameObject)).GetComponent<dfLabel> ();
+					playerLabel.Text = string.Format ("{0,-15}{1,2}", onePlayer.playerName, onePlayer.spleggerScoreInGame.ToString ());
+					spnlScoreBlue.AddControl (playerLabel);
+					playerLabel.Width = spnlScoreBlue.Width - 19;
 					if (onePlayer.playerName == PlayerPrefs.GetString ("playerName")) {
-						dfP.BackgroundColor = Color.yellow;
+						playerLabel.BackgroundColor = Color.yellow;
 					}
 				}
 			}
@@ -1327,29 +1323,29 @@ public class GameManager : MonoBehaviour
 
 	public int GetHited (Transform myCamera, Transform hitedMan)
 	{
-		int diraction = 4;
+		int direction = 4;
 		float angle = myCamera.eulerAngles.y - hitedMan.eulerAngles.y;
 		if (angle < 0) {
 			angle = 360 + angle;
 		}
 		if (angle >= 22.5 && angle < 67.5) {
-			diraction = 5;
+			direction = 5;
 		} else if (angle >= 67.5 && angle < 112.5) {
-			diraction = 6;
+			direction = 6;
 		} else if (angle >= 112.5 && angle < 157.5) {
-			diraction = 7;
+			direction = 7;
 		} else if (angle >= 157.5 && angle < 202.5 ) {
-			diraction = 0;
+			direction = 0;
 		} else if (angle >= 202.5 && angle < 247.5 ) {
-			diraction = 1;
+			direction = 1;
 		} else if (angle >= 247.5 && angle < 292.5 ) {
-			diraction = 2;
+			direction = 2;
 		} else if (angle >= 292.5 && angle < 337.5 ) {
-			diraction = 3;
+			direction = 3;
 		} else if (angle >= 337.5 && angle < 359.9f || angle >= 0  && angle < 22.5 ) {
-			diraction = 4;
+			direction = 4;
 		} 
-		return diraction;
+		return direction;
 	}
 
 	public void MenuOptionsShow ()

@@ -56,10 +56,10 @@ public class StatDisplay : MonoBehaviour
                follow.mainCamera = MainCamera;
                follow.attach = target;
             }
-            var hd = target.GetComponent<HealthAndDamage>();
-            if (hd != null)
+            var healthAndDamage = target.GetComponent<HealthAndDamage>();
+            if (healthAndDamage != null)
             {
-               hd.ProgressBar = element.GetComponent<dfProgressBar>();
+               healthAndDamage.ProgressBar = element.GetComponent<dfProgressBar>();
             }
             element.SetActive(true);
             return element;
