@@ -199,21 +199,21 @@ public class AnimationController : MonoBehaviour {
 		Vector3 tempCube = defBoxPos;
 		float distance = 0.01f;
 		
-		Vector3 rayDirection = shootFromCamera.transform.position;
-		Vector3 rayOrigin = new Vector3(rayDirection.x, rayDirection.y, rayDirection.z);
-		LongiLati lo = new LongiLati();
+		Vector3 rayPoint = shootFromCamera.transform.position;
+		Vector3 rayOrigin = new Vector3(rayPoint.x, rayPoint.y, rayPoint.z);
+		LongiLati gridCell = new LongiLati();
 		// defBoxPos is the "nothing hit yet" marker; the loop repeats until a hit is accepted or
 		// the distance limit returns.
 		do {
 			try {
 				distance += .01f;
 				//assign the ray
-				rayDirection = shootFromCamera.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
+				rayPoint = shootFromCamera.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
 			
-				lo.SetNoPhzx(new Vector3(rayDirection.x, rayDirection.y, rayDirection.z));
+				gridCell.SetNoPhzx(new Vector3(rayPoint.x, rayPoint.y, rayPoint.z));
 				
-				if ( Helpers.GetCountryCubeId(lo.x, lo.y, lo.z) != 0 ) {
-					tempCube = new Vector3(lo.x, lo.y, lo.z);
+				if ( Helpers.GetCountryCubeId(gridCell.x, gridCell.y, gridCell.z) != 0 ) {
+					tempCube = new Vector3(gridCell.x, gridCell.y, gridCell.z);
 				}
 
 			} catch {
@@ -222,7 +222,7 @@ public class AnimationController : MonoBehaviour {
 			}
 			
 			// The 60-unit reach limit ends the march without placing anything.
-			if ( Vector3.Distance(shootFromCamera.transform.position, rayDirection) > 60) {
+			if ( Vector3.Distance(shootFromCamera.transform.position, rayPoint) > 60) {
 				return;	
 			}
 			
@@ -232,7 +232,7 @@ public class AnimationController : MonoBehaviour {
 				int z = (int)tempCube.z;
 				// Example: hit cube (3,1,4) with ray point (3.5,1.95,4.4) gives side 1, so the new
 				// cube goes at (3,2,4).
-				int side = GetSide(rayDirection, tempCube);
+				int side = GetSide(rayPoint, tempCube);
 				GetSideCubePos(side, ref x, ref y, ref z);
 				if ( !GetBackFromRaycast(x, y, z) ) {
 					drawManager.CreateBox(x, y, z, selectedBlock, true);
@@ -253,26 +253,26 @@ public class AnimationController : MonoBehaviour {
 		Vector3 tempCube = defBoxPos;
 		float distance = 0.01f;
 		
-		Vector3 rayDirection = shootFromCamera.transform.position;
-		Vector3 rayOrigin = new Vector3(rayDirection.x, rayDirection.y, rayDirection.z);
-		LongiLati lo = new LongiLati();
+		Vector3 rayPoint = shootFromCamera.transform.position;
+		Vector3 rayOrigin = new Vector3(rayPoint.x, rayPoint.y, rayPoint.z);
+		LongiLati gridCell = new LongiLati();
 		do {
 			try {
 				distance += .01f;
 				//assign the ray
-				rayDirection = shootFromCamera.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
+				rayPoint = shootFromCamera.ScreenPointToRay(Input.mousePosition).GetPoint(distance);
 			
-				lo.SetNoPhzx(new Vector3(rayDirection.x, rayDirection.y, rayDirection.z));
+				gridCell.SetNoPhzx(new Vector3(rayPoint.x, rayPoint.y, rayPoint.z));
 				
-				if ( Helpers.GetCountryCubeId(lo.x, lo.y, lo.z) != 0 ) {
-					tempCube = new Vector3(lo.x, lo.y, lo.z);
+				if ( Helpers.GetCountryCubeId(gridCell.x, gridCell.y, gridCell.z) != 0 ) {
+					tempCube = new Vector3(gridCell.x, gridCell.y, gridCell.z);
 				}
 
 			} catch {
 				Debug.Log("greska");
 			}
 			
-			if ( Vector3.Distance(shootFromCamera.transform.position, rayDirection) > 60) {
+			if ( Vector3.Distance(shootFromCamera.transform.position, rayPoint) > 60) {
 				return;	
 			}
 			
@@ -283,7 +283,7 @@ public class AnimationController : MonoBehaviour {
 				// Cubes at height 0 are never deleted; hitting one still ends the loop, since
 				// tempCube is no longer the marker.
 				if ( y > 0 ) {
-					drawManager.DeleteBox((int)x, (int)y, (int)z, true);
+					drawManager.DeleteBox(x, y, z, true);
 				}
 			}
 		} while ( tempCube == defBoxPos );
@@ -530,7 +530,7 @@ public class AnimationController : MonoBehaviour {
 	public GameObject rocketBMFG;
 	private GameObject rocketPrefab;
 	public GameObject[] rocket;
-	private Transform roketTransform;
+	private Transform rocketTransform;
 	public delegate void Unhide();
 	public event Unhide unhideAvatar;
 	
@@ -566,7 +566,7 @@ public class AnimationController : MonoBehaviour {
 	}
 	
 	private GameObject bulletPrefab;
-	private GameObject sparcleEffect;
+	private GameObject sparkleEffect;
 	private	GameObject bulletSpawn;
 	private	GameObject spawnEggs;
 	private HealthAndDamage hDamage;
@@ -630,9 +630,9 @@ public class AnimationController : MonoBehaviour {
 		weaponAudio.StartShooting();	
 	}
 	
-	public void CameraAudioChangeSound(int num){
+	public void CameraAudioChangeSound(int level){
 
-		cameraAudio.SetMusicFromAnimControler(num);
+		cameraAudio.SetMusicFromAnimControler(level);
 	}
 	
 	/// <summary>

@@ -15,11 +15,11 @@ public class CoinsControl : MonoBehaviour {
 	/// Start this instance.
 	/// </summary>
 	void Start () {
-		var obj = FindObjectOfType(typeof(Shop)) as Shop;
+		var shop = FindObjectOfType(typeof(Shop)) as Shop;
 		this.coinsLabel = this.transform.GetComponent<dfLabel> ();
 		
-		if (obj != null)
-			this.coinsLabel.Text = obj.Coins.ToString();
+		if (shop != null)
+			this.coinsLabel.Text = shop.Coins.ToString();
 	}
 	/// <summary>
 	/// Changes the choins.

@@ -8,8 +8,8 @@ public class ScrollerGuns : MonoBehaviour {
 	
 	}
 
-    GameManager sniperShoot;
-    List<GunDefinition> glist;
+    GameManager gameManager;
+    List<GunDefinition> gunList;
 
     dfPanel scrollerPanel;
     
@@ -20,26 +20,26 @@ public class ScrollerGuns : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        sniperShoot = FindObjectOfType(typeof(GameManager)) as GameManager;
+        gameManager = FindObjectOfType(typeof(GameManager)) as GameManager;
 
        
 
         scrollerPanel = this.transform.GetComponent<dfPanel>();
 
-        glist=GunDefinition.AllActivateGuns();
+        gunList=GunDefinition.AllActivateGuns();
 
-        for (int i=0; i<glist.Count;i++)
+        for (int i=0; i<gunList.Count;i++)
         {
-            dfPanel cel = scrollerPanel.AddControl<dfPanel>();
-            cel.Size = new Vector2(130, 40);
-            cel.BackgroundSprite = glist[i].Name;
-            cel.name = glist[i].Name;
+            dfPanel cell = scrollerPanel.AddControl<dfPanel>();
+            cell.Size = new Vector2(130, 40);
+            cell.BackgroundSprite = gunList[i].Name;
+            cell.name = gunList[i].Name;
            
         }
 
-        if (glist.Count == 1)
+        if (gunList.Count == 1)
         {
-            GunDefinition gun = glist[0];
+            GunDefinition gun = gunList[0];
             labelGunName.Text = gun.BulletsNow + "/" + gun.BulletsMax;
         }
 
@@ -59,16 +59,16 @@ public class ScrollerGuns : MonoBehaviour {
             DestroyImmediate(panelChild.gameObject);
         }
 
-        glist.Clear();
+        gunList.Clear();
        
-        glist = GunDefinition.AllActivateGuns();
+        gunList = GunDefinition.AllActivateGuns();
 
-        for (int i = 0; i < glist.Count; i++)
+        for (int i = 0; i < gunList.Count; i++)
         {
-            dfPanel cel = scrollerPanel.AddControl<dfPanel>();
-            cel.Size = new Vector2(130, 40);
-            cel.BackgroundSprite = glist[i].Name;
-            cel.name = glist[i].Name;
+            dfPanel cell = scrollerPanel.AddControl<dfPanel>();
+            cell.Size = new Vector2(130, 40);
+            cell.BackgroundSprite = gunList[i].Name;
+            cell.name = gunList[i].Name;
 
         }
         WeaponSelected(null, cover.SelectedIndex);
@@ -82,7 +82,7 @@ public class ScrollerGuns : MonoBehaviour {
 
 
            
-            if (glist.Count > (index+1))
+            if (gunList.Count > (index+1))
             {
 
                 WeaponSelected(null, index+1);
@@ -105,7 +105,7 @@ public class ScrollerGuns : MonoBehaviour {
 
    public void WeaponSelected(object sender, int weaponIndex)
    {
-      GunDefinition tempGun=glist[weaponIndex];
+      GunDefinition tempGun=gunList[weaponIndex];
       cover.SelectedIndex = weaponIndex;
        labelGunName.Text = tempGun.BulletsNow + "/" + tempGun.BulletsMax;
 

@@ -24,10 +24,10 @@ public class Shop : MonoBehaviour
             { GameObject.FindGameObjectWithTag("manager").GetComponent<GameManager>().CameraAudio.PlayEffect("Kasa"); }
             coins = value;
             PlayerPrefs.SetInt("Coins", coins);
-            foreach (CoinsControl ccontrol in FindObjectsOfType(typeof(CoinsControl)))
+            foreach (CoinsControl coinsControl in FindObjectsOfType(typeof(CoinsControl)))
             {
 
-                ccontrol.ChangeChoins(value);
+                coinsControl.ChangeChoins(value);
             }
         }
 	}
@@ -46,8 +46,8 @@ public class Shop : MonoBehaviour
         info = (from inf in FindObjectsOfType(typeof(dfLabel)) where inf.name == "Info" select inf).FirstOrDefault() as dfLabel;
 
 
-        int isMain = GameObject.FindGameObjectWithTag("Gui").GetComponent<dfInputManager>().levelNumber;
-        if (isMain == 0) inMain = true;
+        int levelNumber = GameObject.FindGameObjectWithTag("Gui").GetComponent<dfInputManager>().levelNumber;
+        if (levelNumber == 0) inMain = true;
     }
 
     public event ShopEventHandler WeaponActivated;
@@ -156,8 +156,8 @@ public class Shop : MonoBehaviour
 
     public void BuyMaxHealth()
     {
-        GameManager glivnaganger = FindObjectOfType(typeof(GameManager)) as GameManager;
-        if (glivnaganger != null)
+        GameManager gameManager = FindObjectOfType(typeof(GameManager)) as GameManager;
+        if (gameManager != null)
         {
             if (Coins < 6)
             {
@@ -171,7 +171,7 @@ public class Shop : MonoBehaviour
             }
             Coins -= 6;
 
-            glivnaganger.Health = 100;
+            gameManager.Health = 100;
 
             if (info != null)
             {
