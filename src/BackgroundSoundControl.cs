@@ -8,29 +8,29 @@ public class BackgroundSoundControl : MonoBehaviour
 {
 	GameManager gManager;
 		
-	dfSlider _progressBar;
+	dfSlider _slider;
 	
 	public void Start ()
 	{
 		gManager = FindObjectOfType (typeof(GameManager)) as GameManager;
 		// The slider is only looked up when a GameManager exists.
 		if (gManager != null) {
-			_progressBar = GetComponent <dfSlider>();
-			_progressBar.Value = gManager.CameraAudio.MusicInBackground;
+			_slider = GetComponent <dfSlider>();
+			_slider.Value = gManager.CameraAudio.MusicInBackground;
 		}
 	}
 	public void OnMouseMove(dfControl control, dfMouseEventArgs dragEvent)
 	{
 		
-		gManager.CameraAudio.MusicInBackground = _progressBar.Value;
+		gManager.CameraAudio.MusicInBackground = _slider.Value;
 	}
 	
 
 	
 	public void ResetBackgroundSound()
 	{
-		_progressBar.Value = 0.5f;
-		gManager.CameraAudio.MusicInBackground = _progressBar.Value;
+		_slider.Value = 0.5f;
+		gManager.CameraAudio.MusicInBackground = _slider.Value;
 	}
 	
 

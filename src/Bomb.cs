@@ -105,13 +105,13 @@ public class Bomb : MonoBehaviour {
 	{  
 		// Start runs after Awake, so BombName is already set. A name with no definition would
 		// throw on the dereferences below.
-		GunDefinition t = GunDefinition.FindByName (bombName); 
+		GunDefinition definition = GunDefinition.FindByName (bombName); 
 		// setting gui label info 
-		cena.Text = t.Cost.ToString() + " pixel coins, buy 3 bombs"; 
+		cena.Text = definition.Cost.ToString() + " pixel coins, buy 3 bombs"; 
 		// Damage is divided by 100 to fit the slider, so 40 damage shows as 0.4. The fire-rate
 		// slider shows 1 minus the pause, so shorter pauses read higher.
-		snaga.Value = (float)t.Damage / 100; 
-		firerate.Value = 1 - t.Pause;   
+		snaga.Value = (float)definition.Damage / 100; 
+		firerate.Value = 1 - definition.Pause;   
 	}
 
 	/// <summary>

@@ -49,35 +49,35 @@ public class BombPool : MonoBehaviour
 	
 	public GameObject GetBomb(Transform bombPos)
 	{
-		GameObject g = null;
+		GameObject bomb = null;
 		foreach(GameObject temp in bombs.Cast<GameObject>().Where(b => !b.activeInHierarchy))
 		{
-			g = temp;
+			bomb = temp;
 			break;
 		}
-		if (g == null)
+		if (bomb == null)
 		{
-			g = (GameObject)Instantiate(bombPrefab, bombPos.position, bombPos.rotation);
-			bombs.Add(g);
-			g.transform.parent = transform;
+			bomb = (GameObject)Instantiate(bombPrefab, bombPos.position, bombPos.rotation);
+			bombs.Add(bomb);
+			bomb.transform.parent = transform;
 			GameObject tempEffect = (GameObject)Instantiate(breakEffectsPrefab, Vector3.zero, Quaternion.identity);
 			breakEffects.Add(tempEffect);
-			g.GetComponent<WeaponBehaviour>().SetEffects(tempEffect);
+			bomb.GetComponent<WeaponBehaviour>().SetEffects(tempEffect);
 			tempEffect.transform.parent = transform;
 		}
-		g.transform.position = bombPos.position;
-		g.transform.rotation = bombPos.rotation;
+		bomb.transform.position = bombPos.position;
+		bomb.transform.rotation = bombPos.rotation;
 		string json;
 		var data = new System.Collections.Generic.Dictionary<string, object>();
-		data["posX"] = g.transform.position.x;
-		data["posY"] = g.transform.position.y;
-		data["posZ"] = g.transform.position.z;
-		data["rotX"] = g.transform.eulerAngles.x;
-		data["rotY"] = g.transform.eulerAngles.y;
-		data["rotZ"] = g.transform.eulerAngles.z;
+		data["posX"] = bomb.transform.position.x;
+		data["posY"] = bomb.transform.position.y;
+		data["posZ"] = bomb.transform.position.z;
+		data["rotX"] = bomb.transform.eulerAngles.x;
+		data["rotY"] = bomb.transform.eulerAngles.y;
+		data["rotZ"] = bomb.transform.eulerAngles.z;
 		json = MiniJSON.Json.Serialize(data);
 		networkView.RPC("SetBombOn", RPCMode.Others, json);
-		return g;
+		return bomb;
 	}
 
 	[RPC]
@@ -92,28 +92,28 @@ public class BombPool : MonoBehaviour
 		if (data.ContainsKey("rotX")) rotX = float.Parse(data["rotX"].ToString());
 		if (data.ContainsKey("rotY")) rotY = float.Parse(data["rotY"].ToString());
 		if (data.ContainsKey("rotZ")) rotZ = float.Parse(data["rotZ"].ToString());
-		GameObject g = null;
+		GameObject egg = null;
 		foreach(GameObject temp in eggsOthers.Cast<GameObject>().Where(e => !e.activeInHierarchy))
 		{
-			g = temp;
+			egg = temp;
 			break;
 		}
-		if (g == null)
+		if (egg == null)
 		{
-			g = (GameObject)Instantiate(bombPrefabLarge, new Vector3(posX, posY, posZ), new Quaternion(rotX, rotY, rotZ, 0));
-			eggsOthers.Add(g);
-			g.transform.parent = transform;
-			g.name = g.name.Remove(g.name.Length-7);
+			egg = (GameObject)Instantiate(bombPrefabLarge, new Vector3(posX, posY, posZ), new Quaternion(rotX, rotY, rotZ, 0));
+			eggsOthers.Add(egg);
+			egg.transform.parent = transform;
+			egg.name = egg.name.Remove(egg.name.Length-7);
 			GameObject tempEffect = (GameObject)Instantiate(breakEffectsPrefab, Vector3.zero, Quaternion.identity);
 			breakEffects.Add(tempEffect);
-			g.GetComponent<WeaponBehaviour>().SetEffects(tempEffect);
+			egg.GetComponent<WeaponBehaviour>().SetEffects(tempEffect);
 			tempEffect.transform.parent = transform;
 		}
-		g.transform.position = new Vector3(posX, posY, posZ);
-		g.transform.eulerAngles = new Vector3(rotX, rotY, rotZ);
-		g.SetActive(true);
-		g.GetComponent<WeaponBehaviour>().enabled = true;
-		g.GetComponent<WeaponBehaviour>().SetCountry(false);
+		egg.transform.position = new Vector3(posX, posY, posZ);
+		egg.transform.eulerAngles = new Vector3(rotX, rotY, rotZ);
+		egg.SetActive(true);
+		egg.GetComponent<WeaponBehaviour>().enabled = true;
+		egg.GetComponent<WeaponBehaviour>().SetCountry(false);
 	}
 
 	public void SetBombOff(GameObject oneBomb)

@@ -35,7 +35,7 @@ public class CameraAudio : MonoBehaviour
 	private AudioClip walkingAudioPesak;
 	private AudioClip walkingAudioSneg;
 	private AudioClip walkingAudioTrava;
-	private AudioClip coundownAudio;	
+	private AudioClip countdownAudio;	
 	private AudioClip wordFoundAudio;
 	public AudioSource audioSourceWalking;
 	public AudioSource backgroundAudioSource;
@@ -206,7 +206,7 @@ public class CameraAudio : MonoBehaviour
 		}
 		// The countdown and word-found clips are loaded for every level; the music clip loads last
 		// from the chosen path.
-		coundownAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk odbrojavanja 10 sekundi", typeof(AudioClip));
+		countdownAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk odbrojavanja 10 sekundi", typeof(AudioClip));
 		wordFoundAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk kada se pogodi rec", typeof(AudioClip));
 		background = (AudioClip)Resources.Load (backgroundMusic, typeof(AudioClip));
 	}
@@ -260,7 +260,7 @@ public class CameraAudio : MonoBehaviour
 			backgroundMusic = "Audio/Splegg/SPLEGG_GLAVNA_TEMA_NEW";
 			break;
 		}
-		coundownAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk odbrojavanja 10 sekundi", typeof(AudioClip));
+		countdownAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk odbrojavanja 10 sekundi", typeof(AudioClip));
 		wordFoundAudio = (AudioClip)Resources.Load ("Audio/muzika/Zvuk kada se pogodi rec", typeof(AudioClip));
 		background = (AudioClip)Resources.Load (backgroundMusic, typeof(AudioClip));
 		
@@ -279,8 +279,8 @@ public class CameraAudio : MonoBehaviour
 	{
 		// The clip check means repeated calls keep the countdown playing instead of restarting it.
 		// The loop flag set for the owner stays on, so the countdown repeats until CountdownStop.
-		if (backgroundAudioSource.clip != coundownAudio) {
-			backgroundAudioSource.clip = coundownAudio;
+		if (backgroundAudioSource.clip != countdownAudio) {
+			backgroundAudioSource.clip = countdownAudio;
 			backgroundAudioSource.Play ();
 		}
 	}

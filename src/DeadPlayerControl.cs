@@ -19,10 +19,10 @@ public class DeadPlayerControl : MonoBehaviour
         camera = transform;
         handAnim = transform.GetChild(0).GetComponent<Animation>();
 
-        CameraControl[] cameraControl = FindObjectsOfType<CameraControl>();
-        foreach(CameraControl c in cameraControl)
+        CameraControl[] cameraControls = FindObjectsOfType<CameraControl>();
+        foreach(CameraControl cameraControl in cameraControls)
         {
-            c.SetDeadMode(deathPlayer, camera);
+            cameraControl.SetDeadMode(deathPlayer, camera);
         }
 	}
 	

@@ -274,7 +274,7 @@ public class FPSInputControl : MonoBehaviour
         checkPos.Set(topCubePos.x, topCubePos.y + 2, topCubePos.z);
         Collider[] hitColliders = Physics.OverlapSphere(checkPos, 0.5f);
 
-        foreach (Collider go in hitColliders)
+        foreach (Collider hitCollider in hitColliders)
         {
             noBox = false;
         }

@@ -4,11 +4,11 @@ public class ShowHit : MonoBehaviour {
 
     public int side = -1; //nista
 
-    public void onShowHit(int sideName)
+    public void onShowHit(int hitSide)
     {
-        if (sideName != side) return;
-        dfTweenFloat tw = this.GetComponent<dfTweenFloat>();
-        if (tw != null) tw.Play();
+        if (hitSide != side) return;
+        dfTweenFloat tween = this.GetComponent<dfTweenFloat>();
+        if (tween != null) tween.Play();
         
     }
 }

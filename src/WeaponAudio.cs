@@ -73,17 +73,17 @@ public class WeaponAudio : MonoBehaviour
 		{	
 			// A clip loaded once is added to clips, so later calls find it here instead of loading
 			// it again.
-			var query = clips.Find( ac => ac.name == clipPlay );
-			if( query == null )
+			var clip = clips.Find( ac => ac.name == clipPlay );
+			if( clip == null )
 			{
 				// Load clip
-				query = (AudioClip)(Resources.Load( "Audio/muzika/"+clipPlay ));  
+				clip = (AudioClip)(Resources.Load( "Audio/muzika/"+clipPlay ));  
 
-				if( query != null )
-					clips.Add( query );
+				if( clip != null )
+					clips.Add( clip );
 			}
 			
-			audio.clip = query;
+			audio.clip = clip;
 
 		}
 	}

@@ -34,11 +34,11 @@ public class WeaponBehaviour : MonoBehaviour
 	/// The explosion and its two children are looked up only on the first call; later calls just
 	/// switch the particles off again.
 	/// </summary>
-	public void SetEffects(GameObject sxpl)
+	public void SetEffects(GameObject explosionObject)
 	{
 		if(explosion == null)
 		{
-			explosion = sxpl;
+			explosion = explosionObject;
 			
 			partikliDim = explosion.transform.FindChild("spiral").gameObject;
 			partikliDim.SetActive(false);
@@ -66,7 +66,7 @@ public class WeaponBehaviour : MonoBehaviour
 	/// and LongiLati are made only when the object has no Rigidbody yet. Gravity starts off and the
 	/// mass is kept small.
 	/// </summary>
-	public void SetCountry(bool enbl)
+	public void SetCountry(bool isOnPlayerPhone)
 	{
 		startPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
 		previousPos = startPos;
@@ -80,7 +80,7 @@ public class WeaponBehaviour : MonoBehaviour
 		this.rigidbody.velocity = Vector3.zero;
 		this.rigidbody.mass = 0.01f;
 		this.rigidbody.useGravity = false;
-		onPlayerPhone = enbl;
+		onPlayerPhone = isOnPlayerPhone;
 
 		enabledObj = true;
 	}

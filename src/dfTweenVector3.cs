@@ -18,11 +18,11 @@ public class dfTweenVector3 : dfTweenComponent<Vector3>
 	
 	public override Vector3 evaluate( Vector3 startValue, Vector3 endValue, float time )
 	{
-		var lerpedX = Lerp( startValue.x, endValue.x, time );
-		var lerpedY = Lerp( startValue.y, endValue.y, time );
-		var lerpedZ = Lerp( startValue.z, endValue.z, time );
-
-		return new Vector3( lerpedX, lerpedY, lerpedZ );
+		return new Vector3(
+			Lerp( startValue.x, endValue.x, time ),
+			Lerp( startValue.y, endValue.y, time ),
+			Lerp( startValue.z, endValue.z, time )
+		);
 	}
 
 	#endregion
