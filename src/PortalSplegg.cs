@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using UnityEngine;
-
 public class PortalSplegg : MonoBehaviour {
 	static Dictionary<string,int> hg;
 
