@@ -423,9 +423,10 @@ public class ArenaWorldTests
 		health.Health = 30;
 		Assert.Equal(30, bar.Value);
 		var skin = bob.GetComponentInChildren<SkinnedMeshRenderer>();
-		bob.transform.position = GameObject.Find("DeathZone").transform.position;
-		run.Run("wait 0.1");
-		Assert.False(skin.enabled);
+		// Placed again until hidden: a late move of Bob's, sent before the other instance stopped, may
+		// still arrive and take the copy out of the zone.
+		var zone = GameObject.Find("DeathZone").transform.position;
+		Assert.True(Until(run, () => { bob.transform.position = zone; return !skin.enabled; }));
 		var anim = bob.GetComponent<AnimationController>();
 		anim.unhideAvatar += () => { };
 		anim.UnhideAvatar();
