@@ -3,6 +3,7 @@ using UnityEngine;
 public class MenuOptions : MonoBehaviour
 {
      public dfControl con; 
+    bool chatUnsaved;
     public MenuOptions()
     {
 
@@ -31,7 +32,7 @@ public class MenuOptions : MonoBehaviour
 
     void Start()
     {
-        ShowChat = PlayerPrefs.GetInt("Chat");
+        ShowChat = chatUnsaved ? 1 : PlayerPrefs.GetInt("Chat");
     }
 
 
@@ -43,6 +44,7 @@ public class MenuOptions : MonoBehaviour
         }
         else
         {
+            chatUnsaved = true;
             PlayerPrefs.SetInt("Chat", ShowChat);
         }
     }

@@ -123,4 +123,15 @@ public class LobbyJobTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Chat"));
 		Assert.False(Commands.Control("pnlChat").IsVisible);
 	}
+
+	// A player who never chose gets the chat shown when a cooperative game starts.
+	[Fact]
+	public void ChatShownInACooperativeGameWithoutASavedChoice()
+	{
+		var run = World.Start();
+		run.Run("type txtName Ana", "type txtPassword abc", "click btnCreate", "wait 3", Enter, "click btnRedTeam",
+			"click btnJoinGame", "wait 0.5", "click bntJoinDMGame", "wait 1");
+		Assert.True(Commands.Control("pnlChat").IsVisible);
+		Assert.Equal(1, PlayerPrefs.GetInt("Chat"));
+	}
 }
